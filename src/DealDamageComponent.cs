@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DealDamageComponent:MonoBehaviour
+{
+    public GameObject hitFX;
+
+    void DealDamage(){
+
+    }
+}

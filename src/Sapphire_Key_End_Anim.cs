@@ -1,0 +1,21 @@
+using UnityEngine;
+using Photon.Pun;
+
+/// <summary>
+/// Shows the sapphire cat model when a Player enters, as long as the collected count is above zero.
+/// </summary>
+public class Sapphire_Key_End_Anim : MonoBehaviour
+{
+    PhotonView PV;
+    public MeshRenderer Cat_meshRender;
+
+    void OnTriggerEnter(Collider col)
+    {
+        if (col.CompareTag("Player"))
+        {
+            // Any positive count shows the model, and it is never hidden here.
+            if (Sapphire_Cat_Head.FULL_SAPPHIRE_CAT_COLLECTED > 0)
+            Cat_meshRender.enabled = true;
+        }
+    }
+}

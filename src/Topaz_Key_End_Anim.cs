@@ -1,0 +1,22 @@
+using UnityEngine;
+using Photon.Pun;
+
+/// <summary>
+/// Shows the topaz cat model when a Player enters, as long as the collected count is above zero.
+/// </summary>
+public class Topaz_Key_End_Anim : MonoBehaviour
+{
+    PhotonView PV;
+    public MeshRenderer Cat_meshRender;
+
+    void OnTriggerEnter(Collider col)
+    {
+        if (col.CompareTag("Player"))
+        {
+            // Any positive count shows the model, and it is never hidden here.
+            if (Topaz_Cat_Head.FULL_TOPAZ_CAT_COLLECTED > 0)
+            Cat_meshRender.enabled = true;
+        }
+    }
+
+}

@@ -1,0 +1,37 @@
+using Photon.Pun;
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+/// <summary>
+/// Raises one wall on every client. The box stays enabled locally until the RPC arrives back.
+/// </summary>
+public class Zone1_Trigger2_Upfloor : MonoBehaviour
+{
+    [SerializeField] private Animator animator1;
+
+    
+
+    public AudioSource audiosource;
+
+    public PhotonView PV;
+
+    
+    void Start()
+    {
+        animator1.ResetTrigger("A_Wall_Up");
+        GetComponent<BoxCollider>().enabled = true;
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        PV.RPC("TRIGGER22", RpcTarget.All);
+        audiosource.Play();
+    }
+    [PunRPC] //RPC
+    public void TRIGGER22()
+    {
+        animator1.SetBool("A_Wall_Up", true);
+        GetComponent<BoxCollider>().enabled = false;
+    }
+
+}

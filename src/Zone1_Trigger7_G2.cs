@@ -1,0 +1,60 @@
+using Photon.Pun;
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+/// <summary>
+/// Both flags start false and nothing here sets them, so entering sends no RPC unless another
+/// script changes them.
+/// </summary>
+public class Zone1_Trigger7_G2 : MonoBehaviour
+{
+    [SerializeField] private Animator animator1;
+
+
+    public AudioSource audiosource;
+    public AudioClip collectedSound;
+
+    public PhotonView PV;
+
+    public Collider collider1;
+    private bool collider_1 = false;
+
+    public Collider collider2;
+    private bool collider_2 = false;
+
+
+
+    void Start()
+    {
+        animator1.ResetTrigger("A_Wall_Up");
+        GetComponent<BoxCollider>().enabled = true;
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (collider_1 == true)
+        {
+            PV.RPC("TRIGGER7_G2", RpcTarget.All);
+            audiosource.Play();
+            collider_2 = false;
+        }
+        if (collider_2 == true)
+        {
+            PV.RPC("TRIGGER7_G2", RpcTarget.All);
+            audiosource.Play();
+            collider_1 = false;
+        }
+
+    }
+    /// <summary>
+    /// The collider is disabled both before and after the animator call; each client does this
+    /// independently.
+    /// </summary>
+    [PunRPC] //RPC
+    public void TRIGGER7_G2()
+    {
+        GetComponent<BoxCollider>().enabled = false;
+        animator1.SetBool("A_Wall_Up", true);
+        GetComponent<BoxCollider>().enabled = false;
+    }
+}

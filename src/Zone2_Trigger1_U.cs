@@ -1,0 +1,38 @@
+using UnityEngine;
+using Photon.Pun;
+
+/// <summary>
+/// Lowers one wall on every client when anything enters.
+/// </summary>
+public class Zone2_Trigger1_U : MonoBehaviour
+{
+    [Header("Zone2_Trigger1_U")]
+    public AudioSource audiosource;
+    [SerializeField]
+    private Animator animator1;
+    public PhotonView PV;
+
+    private void Start()
+    {
+        this.animator1.ResetTrigger("A_Wall_Down");
+        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        // The RPC is sent with no arguments and runs on the sender as well.
+        this.PV.RPC("TRIGGER1_U", RpcTarget.All);
+        // The sound is heard only locally.
+        this.audiosource.Play();
+    }
+
+    [PunRPC]
+    public void TRIGGER1_U()
+    {
+        
+        this.animator1.SetBool("A_Wall_Down", true);
+        // Every client disables the trigger, so it fires only once per load.
+        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        
+    }
+}

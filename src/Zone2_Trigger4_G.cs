@@ -1,0 +1,43 @@
+using UnityEngine;
+using Photon.Pun;
+
+/// <summary>
+/// Raises two walls together on every client the first time anything enters.
+/// </summary>
+public class Zone2_Trigger4_G : MonoBehaviour
+{
+    [SerializeField]
+    private Animator animator1;
+
+    [SerializeField]
+    private Animator animator2;
+
+
+
+    public AudioSource audiosource;
+    public PhotonView PV;
+
+    private void Start()
+    {
+        this.animator1.ResetTrigger("A_Wall_Up");
+        this.animator2.ResetTrigger("A_Wall_Up");
+        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        // An empty object array means the same thing as passing no RPC arguments.
+        this.PV.RPC("TRIGGER4", RpcTarget.All, new object[0]);
+        // The sound is local, while the walls are synced through TRIGGER4.
+        this.audiosource.Play();
+    }
+
+    [PunRPC]
+    public void TRIGGER4()
+    {
+        this.animator1.SetBool("A_Wall_Up", true);
+        this.animator2.SetBool("A_Wall_Up", true);
+        // Switched off on every client, so this zone fires once per load.
+        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+    }
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using Photon.Pun;
+
+/// <summary>
+/// Raises animator1's wall and lowers animator2's for everyone, with no item check.
+/// </summary>
+public class Zone2_Trigger5_G : MonoBehaviour
+{
+    [SerializeField]
+    private Animator animator1;
+
+    [SerializeField]
+    private Animator animator2;
+
+    public AudioSource audiosource1;
+    public PhotonView PV;
+    /// <summary>
+    /// This field is not read by any code shown here.
+    /// </summary>
+    public GameObject gameobject;
+
+    private void Start()
+    {
+        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        this.animator1.ResetTrigger("A_Wall_Up");
+        this.animator2.ResetTrigger("A_Wall_Down");
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        this.PV.RPC("TRIGGER5", RpcTarget.All, new object[0]);
+        // Only the entering client plays the sound.
+        this.audiosource1.Play();
+    }
+
+    [PunRPC]
+    public void TRIGGER5()
+    {
+        // The collider is disabled before the animators are set, so every client ignores re-entry
+        // from here on.
+        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        this.animator1.SetBool("A_Wall_Up", true);
+        this.animator2.SetBool("A_Wall_Down", true);
+    }
+}

@@ -1,0 +1,55 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Photon.Pun;
+
+/// <summary>
+/// Raises two walls in sequence, with the second starting 1.5 seconds after the first, on all
+/// clients.
+/// </summary>
+public class Zone2_Trigger6_G : MonoBehaviour
+{
+    [SerializeField]
+    private Animator animator1;
+
+    [SerializeField]
+    private Animator animator2;
+
+
+
+    public AudioSource audiosource;
+    public AudioSource audiosource1;
+    public PhotonView PV;
+
+    private void Start()
+    {
+        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        this.animator1.ResetTrigger("A_Wall_Up");
+        this.animator2.ResetTrigger("A_Wall_Up");
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        this.PV.RPC("TRIGGER6", RpcTarget.All, new object[0]);
+        // Both sources play only on the entering client.
+        this.audiosource.Play();
+        this.audiosource1.Play();
+    }
+
+    [PunRPC]
+    public void TRIGGER6()
+    {
+        // The coroutine runs on each client, so the delay is measured locally rather than synced.
+        base.StartCoroutine(waiter());
+        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        this.animator1.SetBool("A_Wall_Up", true);
+    }
+    
+    IEnumerator waiter()
+    {
+        // If this object is disabled during the wait, Unity stops the coroutine and the second
+        // wall never rises.
+        yield return new WaitForSeconds(1.5f);
+        this.animator2.SetBool("A_Wall_Up", true);
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+using Photon.Pun;
+
+/// <summary>
+/// Raises one wall and lowers another on all clients when entered.
+/// </summary>
+public class Zone2_Trigger7_G : MonoBehaviour
+{
+    [SerializeField]
+    private Animator animator1;
+
+    [SerializeField]
+    private Animator animator2;
+
+
+    public AudioSource audiosource1;
+    public PhotonView PV;
+
+    private void Start()
+    {
+        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        this.animator1.ResetTrigger("A_Wall_Up");
+        this.animator2.ResetTrigger("A_Wall_Down");
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        // The RPC is sent before the local collider is disabled.
+        this.PV.RPC("TRIGGER7", RpcTarget.All, new object[0]);
+        this.audiosource1.Play();
+        // Only the sender's collider is switched off, because TRIGGER7 does not disable it
+        // elsewhere.
+        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+    }
+
+    [PunRPC]
+    public void TRIGGER7()
+    {
+        this.animator1.SetBool("A_Wall_Up", true);
+        this.animator2.SetBool("A_Wall_Down", true);
+    }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using Photon.Pun;
+
+/// <summary>
+/// Raises a single wall on every client when entered.
+/// </summary>
+public class Zone2_Trigger9_G : MonoBehaviour
+{
+    [SerializeField]
+    private Animator animator1;
+
+    
+    
+    public AudioSource audiosource1;
+    public PhotonView PV;
+
+    private void Start()
+    {
+        this.animator1.ResetTrigger("A_Wall_Up");
+       base.gameObject.GetComponent<BoxCollider>().enabled = true;
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        // The RPC name TRIGGER14 is resolved on this object's PhotonView, so it reaches this
+        // component's method.
+        this.PV.RPC("TRIGGER14", RpcTarget.All, new object[0]);
+        this.audiosource1.Play();
+    }
+
+    [PunRPC]
+    public void TRIGGER14()
+    {
+        this.animator1.SetBool("A_Wall_Up", true);
+        // Once it is disabled on every client, the zone cannot resend the RPC.
+        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+
+    }
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+using Photon.Pun;
+
+/// <summary>
+/// Raises one wall and lowers another on every client.
+/// </summary>
+public class Zone3_Trigger4_G1 : MonoBehaviour
+{
+
+    [SerializeField]
+    private Animator animator1;
+
+    [SerializeField]
+    private Animator animator2;
+
+
+    public AudioSource audiosource;
+    public PhotonView PV;
+    public Collider collider1;
+
+    /// <summary>
+    /// This is unassigned, so it starts false.
+    /// </summary>
+    private bool collider_1;
+
+    public Collider collider2;
+
+    private bool collider_2;
+    private void Start()
+    {
+        this.animator1.ResetTrigger("A_Wall_Up");
+        this.animator2.ResetTrigger("A_Wall_Down");
+        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+
+        // If this branch runs, it clears collider_2, so the second branch is skipped for the same
+        // entry.
+        if (collider_1 == true)
+        {
+            // Z3_TRIGGER_4 must match the [PunRPC] method below.
+            this.PV.RPC("Z3_TRIGGER_4", RpcTarget.All, new object[0]);
+            this.audiosource.Play();
+            collider_2 = false;
+        }
+
+        if (collider_2 == true)
+        {
+            this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All, new object[0]);
+            this.audiosource.Play();
+            collider_1 = false;
+        }
+
+    }
+
+    [PunRPC]
+    public void Z3_TRIGGER_4()
+    {
+
+        this.animator1.SetBool("A_Wall_Up", true);
+        this.animator2.SetBool("A_Wall_Down", true);
+        // Disabling the trigger on every client stops repeated entries.
+        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+
+    }
+}

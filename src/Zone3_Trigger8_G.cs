@@ -1,0 +1,76 @@
+using UnityEngine;
+using Photon.Pun;
+
+/// <summary>
+/// Raises one wall and lowers another on all clients when a yellow rune holder enters. The rune is
+/// kept.
+/// </summary>
+public class Zone3_Trigger8_G : MonoBehaviour
+{
+
+    [SerializeField]
+    private Animator animator1;
+
+    [SerializeField]
+    private Animator animator2;
+
+
+    public AudioSource audiosource;
+    public PhotonView PV;
+    public Collider collider1;
+
+    /// <summary>
+    /// This is unassigned, so it starts false.
+    /// </summary>
+    private bool collider_1;
+
+    public Collider collider2;
+
+    private bool collider_2;
+    private void Start()
+    {
+        this.animator1.ResetTrigger("A_Wall_Up");
+        this.animator2.ResetTrigger("A_Wall_Down");
+        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+
+        // The rune count is read but not decremented.
+        if (PlayerStats.yellowrune >= 1)
+        {
+            if (collider_1 == true)
+            {
+                this.PV.RPC("Z3_TRIGGER_8", RpcTarget.All, new object[0]);
+                this.audiosource.Play();
+                // If this block runs, clearing collider_2 keeps the second block from sending
+                // again.
+                collider_2 = false;
+            }
+
+            if (collider_2 == true)
+            {
+                this.PV.RPC("Z3_TRIGGER_8", RpcTarget.All, new object[0]);
+                this.audiosource.Play();
+                collider_1 = false;
+            }
+
+        }
+        else
+        {
+            return;
+        }
+    }
+
+    [PunRPC]
+    public void Z3_TRIGGER_8()
+    {
+
+        this.animator1.SetBool("A_Wall_Up", true);
+        this.animator2.SetBool("A_Wall_Down", true);
+        // The trigger is disabled on every client after the animators are set.
+        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+
+    }
+}

@@ -1,0 +1,94 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// This is the rubin key door that also deactivates the door object after it has opened.
+/// </summary>
+public class rubin_door_key_opener_door_hider : MonoBehaviour
+{
+    public GameObject door, rubin_key;
+
+    [Header("ANIMATIONS: ")]
+    public Animator key_forward;
+    public Animator small_cogwheel_rotating;
+    public Animator big_cogwheel_rotating;
+    public Animator door_opening_up_or_down;
+
+    public ParticleSystem _particlesys;
+    public Animator key_fade_away;
+
+
+    [Header("AUDIO: ")]
+    public List<AudioClip> doorOpenSounds = new List<AudioClip>();
+    public AudioSource cogwheel_rotation_audio, door_opening_audio, key_pushing_forward;
+
+    bool isEntered = true;
+
+    void Start()
+    {
+        // The door is forced visible on load, since a previous run leaves it inactive.
+        door.SetActive(true);
+        isEntered = true;
+        rubin_key.SetActive(false);
+
+        key_forward.ResetTrigger("key_moving_forward");
+        small_cogwheel_rotating.ResetTrigger("small_cogwheel_rotation");
+        big_cogwheel_rotating.ResetTrigger("big_cogwheel_rotation");
+        door_opening_up_or_down.ResetTrigger("A_Wall_Up");
+    }
+
+
+    void OnTriggerEnter(Collider other)
+    {
+        // This needs at least one rubin key, and any collider can trigger it.
+        if(PlayerStats.RUBIN_key >= 1 && isEntered)
+        {
+            rubin_key.SetActive(true);
+            isEntered = false;
+            StartCoroutine(waiter());
+        }
+        
+    }
+
+    /// <summary>
+    /// The timeline: 0 s key forward and key spent, 2.5 s cogs, 7.5 s push, 9 s wall up, 12 s key
+    /// hidden, 18 s door removed.
+    /// </summary>
+    IEnumerator waiter()
+    {
+        PlayerStats.RUBIN_key--;
+
+        key_forward.SetBool("key_moving_forward", true);
+        
+        yield return new WaitForSeconds(2.5f);
+        small_cogwheel_rotating.SetBool("small_cogwheel_rotation", true);
+        big_cogwheel_rotating.SetBool("big_cogwheel_rotation", true);
+        cogwheel_rotation_audio.Play();
+        _particlesys.Play();
+        
+        yield return new WaitForSeconds(5.0f);
+        key_pushing_forward.Play();
+        
+        
+        yield return new WaitForSeconds(1.5f);
+        key_fade_away.SetBool("key_fade_away", true);
+        // The index is 0 or 1, so two clips are needed.
+        int random = UnityEngine.Random.Range(0, 2);
+        door_opening_audio.clip = doorOpenSounds[(int)random];
+        door_opening_audio.Play();
+        // Only A_Wall_Up is set here, so the door animator must use that parameter.
+        door_opening_up_or_down.SetBool("A_Wall_Up", true);
+        
+        yield return new WaitForSeconds(3.0f);
+        
+        rubin_key.SetActive(false);
+        // The extra 6 seconds give the wall animation time to finish before the door object is
+        // removed.
+        yield return new WaitForSeconds(6.0f);
+        door.SetActive(false);
+
+    }
+
+
+}

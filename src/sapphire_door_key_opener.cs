@@ -1,0 +1,92 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// This opens a door once sapphire_key_pickup reports the sapphire key as obtained. Nothing is
+/// spent.
+/// </summary>
+public class sapphire_door_key_opener : MonoBehaviour
+{
+    public GameObject sapphire_key;
+
+    [Header("ANIMATIONS: ")]
+    public Animator key_forward;
+    public Animator small_cogwheel_rotating;
+    public Animator big_cogwheel_rotating;
+    public Animator door_opening_up_or_down;
+
+    public ParticleSystem _particlesys;
+    public Animator key_fade_away;
+
+
+    [Header("AUDIO: ")]
+    public List<AudioClip> doorOpenSounds = new List<AudioClip>();
+    public AudioSource cogwheel_rotation_audio, door_opening_audio, key_pushing_forward;
+
+    /// <summary>
+    /// Only the first valid entry runs the sequence.
+    /// </summary>
+    bool isEntered = true;
+
+    void Start()
+    {
+        isEntered = true;
+        sapphire_key.SetActive(false);
+
+        key_forward.ResetTrigger("key_moving_forward");
+        small_cogwheel_rotating.ResetTrigger("small_cogwheel_rotation");
+        big_cogwheel_rotating.ResetTrigger("big_cogwheel_rotation");
+        door_opening_up_or_down.ResetTrigger("A_Wall_Up");
+    }
+
+
+    void OnTriggerEnter(Collider other)
+    {
+        // Any collider can trigger this once the sapphire key is held.
+        if(sapphire_key_pickup.sapphire_key_optained && isEntered)
+        {
+            sapphire_key.SetActive(true);
+            isEntered = false;
+            StartCoroutine(waiter());
+        }
+        
+    }
+
+    /// <summary>
+    /// The timeline: 0 s key forward, 2.5 s cogs and particles, 7.5 s push sound, 9 s door, 12 s
+    /// key hidden.
+    /// </summary>
+    IEnumerator waiter()
+    {
+
+        key_forward.SetBool("key_moving_forward", true);
+        
+        yield return new WaitForSeconds(2.5f);
+        small_cogwheel_rotating.SetBool("small_cogwheel_rotation", true);
+        big_cogwheel_rotating.SetBool("big_cogwheel_rotation", true);
+        cogwheel_rotation_audio.Play();
+        _particlesys.Play();
+        
+        yield return new WaitForSeconds(5.0f);
+        key_pushing_forward.Play();
+        
+        
+        yield return new WaitForSeconds(1.5f);
+        key_fade_away.SetBool("key_fade_away", true);
+        // Range(0, 2) gives 0 or 1, so two clips are required.
+        int random = UnityEngine.Random.Range(0, 2);
+        door_opening_audio.clip = doorOpenSounds[(int)random];
+        door_opening_audio.Play();
+        // All three wall bools are set so the door opens whichever parameter its animator uses.
+        door_opening_up_or_down.SetBool("A_Wall_Up", true);
+        door_opening_up_or_down.SetBool("A_Wall_Down", true);
+        door_opening_up_or_down.SetBool("A_Wall_Down_10y", true);
+        
+        yield return new WaitForSeconds(3.0f);
+        
+        sapphire_key.SetActive(false);
+    }
+
+
+}
