@@ -5,8 +5,10 @@ using TMPro;
 using Photon.Realtime;
 using ExitGames.Client.Photon;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
+using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 /// <summary>
 /// Networked player: local input, movement and shooting only run on the owning client, while equip

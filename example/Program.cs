@@ -1,0 +1,7 @@
+// Placeholder until the example's issue: see README.md.
+public static class Program
+{
+    public static void Main()
+    {
+    }
+}
