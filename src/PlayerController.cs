@@ -216,6 +216,8 @@ public class PlayerController : MonoBehaviourPunCallbacks, IDamageable
          }
 
         ShowHealth_OR_ShowPoints();
+        Shooting();
+        ShowAmmo();
     }
 
     public void Shooting()

@@ -92,7 +92,7 @@ public class Topaz_QuestMarker_Reveal : MonoBehaviour
         if (Questmarker_ZoneNumber == 2 && Questmarker_PillarNumber == 1)
         {
 
-            compasS.Topaz_body.image.color = new Color(255, 255, 255, 255);
+            compasS.Topaz_body2.image.color = new Color(255, 255, 255, 255);
 
         }
 

@@ -23,7 +23,7 @@ public class Zone1_Trigger6_Upfloor : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        PV.RPC("TRIGGER22", RpcTarget.All);
+        PV.RPC("TRIGGER18", RpcTarget.All);
         audiosource.Play();
     }
     [PunRPC] //RPC

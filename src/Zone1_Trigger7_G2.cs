@@ -3,8 +3,7 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
 /// <summary>
-/// Both flags start false and nothing here sets them, so entering sends no RPC unless another
-/// script changes them.
+/// Raises one wall for every client. Both flags start true, so an entry sends one RPC.
 /// </summary>
 public class Zone1_Trigger7_G2 : MonoBehaviour
 {
@@ -17,10 +16,10 @@ public class Zone1_Trigger7_G2 : MonoBehaviour
     public PhotonView PV;
 
     public Collider collider1;
-    private bool collider_1 = false;
+    private bool collider_1 = true;
 
     public Collider collider2;
-    private bool collider_2 = false;
+    private bool collider_2 = true;
 
 
 

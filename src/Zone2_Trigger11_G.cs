@@ -27,7 +27,7 @@ public class Zone2_Trigger11_G : MonoBehaviour
         // Requires at least one key, so counts above 1 also pass.
         if (PlayerStats.TOPAZ_Pre_opener_key >= 1)
         {
-            PV.RPC("TRIGGER4_U", RpcTarget.All);
+            PV.RPC("TRIGGER14", RpcTarget.All);
             audiosource.Play();
             
         return;

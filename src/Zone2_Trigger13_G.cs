@@ -25,6 +25,7 @@ public class Zone2_Trigger13_G : MonoBehaviour
         animator1.ResetTrigger("A_Wall_Up");
         animator2.ResetTrigger("A_Wall_Up");
         GetComponent<BoxCollider>().enabled = true;
+        StartCoroutine(waiter());
     }
 
     void OnTriggerEnter(Collider other)

@@ -25,7 +25,7 @@ public class Zone2_Trigger16_G : MonoBehaviour
     {
         if (PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
-            PV.RPC("TRIGGER2_U", RpcTarget.All);
+            PV.RPC("TRIGGER14", RpcTarget.All);
             audiosource1.Play();
             
         return;

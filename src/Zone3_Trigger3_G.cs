@@ -19,14 +19,11 @@ public class Zone3_Trigger3_G : MonoBehaviour
     public PhotonView PV;
     public Collider collider1;
 
-    /// <summary>
-    /// This is unassigned, so it starts false.
-    /// </summary>
-    private bool collider_1;
+    private bool collider_1 = true;
 
     public Collider collider2;
 
-    private bool collider_2;
+    private bool collider_2 = true;
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Up");

@@ -18,14 +18,11 @@ public class Zone3_Trigger4_G1 : MonoBehaviour
     public PhotonView PV;
     public Collider collider1;
 
-    /// <summary>
-    /// This is unassigned, so it starts false.
-    /// </summary>
-    private bool collider_1;
+    private bool collider_1 = true;
 
     public Collider collider2;
 
-    private bool collider_2;
+    private bool collider_2 = true;
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Up");
@@ -48,7 +45,7 @@ public class Zone3_Trigger4_G1 : MonoBehaviour
 
         if (collider_2 == true)
         {
-            this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All, new object[0]);
+            this.PV.RPC("Z3_TRIGGER_4", RpcTarget.All, new object[0]);
             this.audiosource.Play();
             collider_1 = false;
         }

@@ -15,14 +15,12 @@ public AudioSource audiosource;
         this.gameObject.GetComponent<BoxCollider>().enabled=true;
     }
      public Collider collider1;
-    private bool collider_1;
+    private bool collider_1 = true;
     public Collider collider2;
-    private bool collider_2;
+    private bool collider_2 = true;
 
     void OnTriggerEnter(Collider other)
     {
-        // The two flags are private, and nothing shown ever sets them true, so neither branch runs
-        // from this code alone.
         if (collider_1==true)
         {
             PV.RPC("Z3_TRIGGER_U4", RpcTarget.All);

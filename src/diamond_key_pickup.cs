@@ -52,6 +52,7 @@ public class diamond_key_pickup : MonoBehaviour
     if(PlayerStats.DIAMOND_key <= 2)
     {   audio1.Play();
         PlayerStats.DIAMOND_key ++;
+        diamond_key_optained = true;
        // The collider stays off and waiter hides the mesh, so an accepted key cannot be collected
        // again.
        this.gameObject.GetComponent<BoxCollider>().enabled = false;

@@ -49,6 +49,7 @@ public class gold_key_pickup : MonoBehaviour
     if(PlayerStats.GOLD_key <= 2)
     {   audio1.Play();
         PlayerStats.GOLD_key ++;
+        gold_key_optained = true;
        // The collider stays off and the mesh is hidden in waiter, so a collected key is gone for
        // good.
        this.gameObject.GetComponent<BoxCollider>().enabled = false;

@@ -49,6 +49,7 @@ public class sapphire_key_pickup : MonoBehaviour
     if(PlayerStats.SAPPHIRE_key <= 2)
     {   audio1.Play();
         PlayerStats.SAPPHIRE_key ++;
+        sapphire_key_optained = true;
        // The collider stays off and waiter hides the mesh, so a collected key never triggers
        // again.
        this.gameObject.GetComponent<BoxCollider>().enabled = false;
