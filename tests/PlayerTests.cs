@@ -16,3 +16,30 @@ public class FreeCameraTests : World
         Assert.InRange(mover.transform.position.x, -0.01f, 0.01f);
     }
 }
+
+public class SpawnTests : World
+{
+    [Fact]
+    public void LoadingTheLevelSpawnsTheManagerThenTheControllerAtItsSpawnPoint()
+    {
+        SpawnManager spawns = null;
+        Host.AddScene("menu", () => New<RoomManager>());
+        Host.AddScene("level", () => spawns = Scenes.SpawnPoints(4));
+        Scenes.RegisterPlayerPrefabs();
+        Photon.Pun.PhotonNetwork.OfflineMode = true;
+        Photon.Pun.PhotonNetwork.CreateRoom("tomb");
+        Launcher.myNumberInRoom = 2;
+        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        Host.Frame();
+
+        Photon.Pun.PhotonNetwork.LoadLevel(1);
+        Host.Frame();
+        Host.Frame();
+
+        var player = Object.FindObjectOfType<PlayerController>();
+        Assert.Equal(spawns.spawnpoints[2].transform.position.x, player.transform.position.x);
+        Assert.Same(PlayerManager.LocalInstance, Get<PlayerManager>(player, "playerManager"));
+        Assert.Same(player.gameObject, PlayerManager.LocalInstance.controller);
+        Assert.Single(Object.FindObjectsOfType<RoomManager>());
+    }
+}

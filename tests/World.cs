@@ -66,6 +66,41 @@ public abstract class World
         throw new ArgumentException(target.GetType().Name + " has no field " + field);
     }
 
+    /// <summary>
+    /// Fills each empty field the inspector shows, as a scene would wire it: a new GameObject, a
+    /// component on a new object of its own (a PhotonView on the script's own object, where RPCs
+    /// look), a new asset, five clips for an empty clip array or list. Scripts of the project that
+    /// it makes are wired in turn.
+    /// </summary>
+    protected static T Wire<T>(T script, int depth = 2) where T : Component
+    {
+        for (Type t = script.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
+                object value = f.GetValue(script);
+                Type type = f.FieldType;
+                if (value is UnityEngine.Object o && o) continue;
+                if (type == typeof(GameObject)) f.SetValue(script, Obj(f.Name));
+                else if (type == typeof(Transform)) f.SetValue(script, Obj(f.Name).transform);
+                else if (type == typeof(Photon.Pun.PhotonView)) f.SetValue(script, script.GetComponent<Photon.Pun.PhotonView>() ?? Add<Photon.Pun.PhotonView>(script.gameObject));
+                else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+                {
+                    Component made = Obj(f.Name).AddComponent(type);
+                    if (depth > 0 && type.Assembly == typeof(Launcher).Assembly) Wire(made, depth - 1);
+                    f.SetValue(script, made);
+                }
+                else if (typeof(UnityEngine.Object).IsAssignableFrom(type) && !type.IsAbstract) f.SetValue(script, Activator.CreateInstance(type));
+                else if (type == typeof(AudioClip[]) && ((AudioClip[])value).Length == 0) f.SetValue(script, Clips().ToArray());
+                else if (type == typeof(List<AudioClip>) && ((List<AudioClip>)value).Count == 0) f.SetValue(script, Clips());
+            }
+        }
+        return script;
+    }
+
+    static List<AudioClip> Clips() => Enumerable.Range(0, 5).Select(i => new AudioClip { name = "clip" + i }).ToList();
+
     /// <summary>Holds a key for the given number of frames, then releases it.</summary>
     protected static void Hold(string key, int frames)
     {
