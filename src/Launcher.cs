@@ -176,9 +176,9 @@ public class Launcher : MonoBehaviourPunCallbacks
 
     public void LeaveRoom()
     {
-        PhotonNetwork.LeaveRoom(true);
         // The loading menu stays up until OnLeftRoom opens the title menu.
         MenuManager.Instance.OpenMenu("loading");
+        PhotonNetwork.LeaveRoom(true);
     }
 
 

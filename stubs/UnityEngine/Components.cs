@@ -40,7 +40,10 @@ namespace UnityEngine
         internal List<AudioClip> oneShots = new List<AudioClip>();
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
+        float vol = 1f;
+
+        // Unity keeps the volume between 0 and 1.
+        public float volume { get { return vol; } set { vol = Mathf.Clamp(value, 0f, 1f); } }
 
         public void Play()
         {
