@@ -39,7 +39,7 @@ public class Zone2_Trigger11_G : MonoBehaviour
         animator1.SetBool("A_Wall_Up", true);
         GetComponent<BoxCollider>().enabled = false;
         // Each client decrements its own static count when this runs.
-        PlayerStats.EMERALD_Pre_opener_key--;
+        PlayerStats.TOPAZ_Pre_opener_key--;
     }
 
 }
