@@ -152,7 +152,7 @@ public class SpiderTests : Deaths
     }
 
     [Fact]
-    public void ABiteKillsThePlayerAndHoldsTheDeathScreenForNineSeconds()
+    public void ABiteKillsThePlayerAndBlocksForNineSeconds()
     {
         SpawnPlayer();
         var spider = Trap<Spider_Attack>();
@@ -425,7 +425,7 @@ public class SpikeTests : Deaths
     }
 }
 
-public class FallingTrapTests : Deaths
+public class StoneIceAndFallTests : Deaths
 {
     [Fact]
     public void EnteringDropsTheStoneForAllAndPlaysTheSoundHere()
