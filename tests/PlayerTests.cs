@@ -527,7 +527,11 @@ public class DamageTests : PlayerWorld
         Assert.Equal(4f, PlayerController.PlayerLifeCount);
 
         Hold("w", 50);
+        Host.Enter(Part<Collider>(next, "GroundCheck"), Add<BoxCollider>(Obj("floor")));
+        Tap("space");
         Assert.Equal(0f, next.transform.position.z);
+        Assert.Equal(0f, next.GetComponent<Rigidbody>().velocity.y);
+        Assert.Equal(0, next.GetComponent<SoundManager>().audiosource.plays);
         Host.Run(6f);
         Hold("w", 25);
         Assert.True(next.transform.position.z > 0.5f);
