@@ -43,28 +43,10 @@ public abstract class World
     protected static T New<T>(string name = null, GameObject parent = null) where T : Component => Obj(name ?? typeof(T).Name, parent).AddComponent<T>();
 
     /// <summary>Sets a field by name, private or not, as the inspector would.</summary>
-    protected static void Set(object target, string field, object value)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f == null) continue;
-            f.SetValue(target, value);
-            return;
-        }
-        throw new ArgumentException(target.GetType().Name + " has no field " + field);
-    }
+    protected static void Set(object target, string field, object value) => Scenes.Set(target, field, value);
 
     /// <summary>Reads a field by name, private or not.</summary>
-    protected static T Get<T>(object target, string field)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) return (T)f.GetValue(target);
-        }
-        throw new ArgumentException(target.GetType().Name + " has no field " + field);
-    }
+    protected static T Get<T>(object target, string field) => (T)Scenes.Field(target, field).GetValue(target);
 
     /// <summary>
     /// Fills each empty field the inspector shows, as a scene would wire it: a new GameObject, a

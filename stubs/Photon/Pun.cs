@@ -67,37 +67,27 @@ namespace Photon.Pun
 
         public static bool CreateRoom(string roomName) => CreateRoom(roomName, null);
 
-        public static bool CreateRoom(string roomName, RoomOptions roomOptions)
+        public static bool CreateRoom(string roomName, RoomOptions roomOptions) =>
+            EnterRoom("CreateRoom", roomName, (c, message) => c.OnCreateRoomFailed(-3, message));
+
+        public static bool JoinRoom(string roomName) =>
+            EnterRoom("JoinRoom", roomName, (c, message) => c.OnJoinRoomFailed(-3, message));
+
+        // Offline, creating and joining both open a room of one, with the local player as master;
+        // either fails while already in a room.
+        static bool EnterRoom(string operation, string name, Action<MonoBehaviourPunCallbacks, string> failed)
         {
-            if (!Ready("CreateRoom")) return false;
+            if (!Ready(operation)) return false;
             if (players != null)
             {
-                Raise(c => c.OnCreateRoomFailed(-3, "Operation not allowed in current state: already in room " + PhotonNetwork.roomName));
+                Raise(c => failed(c, "Operation not allowed in current state: already in room " + roomName));
                 return false;
             }
-            EnterRoom(roomName);
-            return true;
-        }
-
-        public static bool JoinRoom(string roomName)
-        {
-            if (!Ready("JoinRoom")) return false;
-            if (players != null)
-            {
-                Raise(c => c.OnJoinRoomFailed(-3, "Operation not allowed in current state: already in room " + PhotonNetwork.roomName));
-                return false;
-            }
-            EnterRoom(roomName);
-            return true;
-        }
-
-        // Offline, creating and joining both open a room of one, with the local player as master.
-        static void EnterRoom(string name)
-        {
             roomName = string.IsNullOrEmpty(name) ? Guid.NewGuid().ToString() : name;
             players = new List<Player> { LocalPlayer };
             master = LocalPlayer;
             Raise(c => c.OnJoinedRoom());
+            return true;
         }
 
         public static bool LeaveRoom() => LeaveRoom(true);
