@@ -50,7 +50,7 @@ public class PatrolTests : World
 
         Assert.Equal(3f, enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().destination.x);
         Assert.Equal(3f, enemy.transform.position.x);
-        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error:"));
+        NoErrors();
     }
 }
 
@@ -59,20 +59,9 @@ public abstract class Deaths : World
 {
     protected const string Died = "YOU DIED IN THE PYRAMID...";
 
-    protected static void SpawnPlayer()
-    {
-        Scenes.RegisterPlayerPrefabs();
-        Host.Build(() => Scenes.SpawnPoints(1));
-        PhotonNetwork.OfflineMode = true;
-        PhotonNetwork.CreateRoom("tomb");
-        PhotonNetwork.Instantiate(Scenes.PlayerManagerPath, Vector3.zero, Quaternion.identity);
-        Host.Frame();
-    }
-
     protected static PlayerController Controller => PlayerManager.LocalInstance.controller.GetComponent<PlayerController>();
     protected static Collider Body => Controller.GetComponent<BoxCollider>();
     protected static float Lives => PlayerController.PlayerLifeCount;
-    protected static Collider Stranger() => Add<BoxCollider>(Obj("player", tag: "Player"));
 
     /// <summary>The script on an object with its own trigger collider, its death screen hidden.</summary>
     protected static T Trap<T>(string enter = null) where T : MonoBehaviour
@@ -118,7 +107,7 @@ public class SpiderTests : Deaths
     [Fact]
     public void TwoPistolShotsKillTheSpiderAndShowItsRemains()
     {
-        SpawnPlayer();
+        Spawn();
         SpiderHealth spider = Spider();
         PickupScript.canShootWithPistol = true;
         PlayerController.Pistol_Ammo = 2;
@@ -154,7 +143,7 @@ public class SpiderTests : Deaths
     [Fact]
     public void ABiteKillsThePlayerAndBlocksForNineSeconds()
     {
-        SpawnPlayer();
+        Spawn();
         var spider = Trap<Spider_Attack>();
         PlayerController.Pistol_Ammo = 3;
         PickupScript.canShootWithPistol = true;
@@ -181,7 +170,7 @@ public class SpiderTests : Deaths
     [Fact]
     public void TheSpiderIgnoresContactsForASecondThenBitesAgainDuringTheDeathScreen()
     {
-        SpawnPlayer();
+        Spawn();
         var spider = Trap<Spider_Attack>();
 
         Host.Enter(Own(spider), Body);
@@ -253,7 +242,7 @@ public class KillingObjectTests : Deaths
     [Fact]
     public void TouchingItShowsTheDeathScreenKillsAndBlocksForSevenSeconds()
     {
-        SpawnPlayer();
+        Spawn();
         var trap = Trap<KillingObject>();
 
         Host.Enter(Own(trap), Body);
@@ -274,7 +263,7 @@ public class KillingObjectTests : Deaths
     [Fact]
     public void ItReArmsOnlyAfterSeventeenSeconds()
     {
-        SpawnPlayer();
+        Spawn();
         var trap = Trap<KillingObject>();
 
         Host.Enter(Own(trap), Body);
@@ -296,7 +285,7 @@ public class SpikeTests : Deaths
     [InlineData("Wall")]
     public void EachNamedSpikeFiresItsTriggerAndKillsAfterAFraction(string name)
     {
-        SpawnPlayer();
+        Spawn();
         var trap = Trap<Trap_Floor_Spike>(name);
 
         Host.Enter(trap.trigger_Collider, Body);
@@ -316,7 +305,7 @@ public class SpikeTests : Deaths
     [Fact]
     public void TheSpikeShowsTheTextThenResetsAfter685Seconds()
     {
-        SpawnPlayer();
+        Spawn();
         var trap = Trap<Trap_Floor_Spike>("Floor");
         trap.onTriggerExitParameterName = "Back";
 
@@ -339,7 +328,7 @@ public class SpikeTests : Deaths
     public void AnUnknownNameIgnoresEntryYetLeavingStillCloses()
     {
         var trap = Trap<Trap_Floor_Spike>("floor");
-        Collider player = Stranger();
+        Collider player = PlayerCollider();
 
         Host.Enter(trap.trigger_Collider, player);
         Host.Run(1);
@@ -376,7 +365,7 @@ public class SpikeTests : Deaths
         END_DOOR_TABLETS.end_trap_defense_key = key;
         var trap = Trap<EndZone_Trap_Floor_Spike>("Floor");
 
-        Host.Enter(trap.trigger_Collider, Stranger());
+        Host.Enter(trap.trigger_Collider, PlayerCollider());
         Host.Run(1);
 
         Assert.Empty(trap.animator.triggers);
@@ -387,7 +376,7 @@ public class SpikeTests : Deaths
     [Fact]
     public void BeforeTheEndKeyTheEndZoneSpikeKillsWithoutBlockingMovement()
     {
-        SpawnPlayer();
+        Spawn();
         var trap = Trap<EndZone_Trap_Floor_Spike>("Wall");
 
         Host.Enter(trap.trigger_Collider, Body);
@@ -405,7 +394,7 @@ public class SpikeTests : Deaths
     [Fact]
     public void TheGrinderKillsOnAnyEntryAndReArmsAfter685Seconds()
     {
-        SpawnPlayer();
+        Spawn();
         var trap = Trap<Trap_Grinder>();
 
         Host.Enter(trap.trigger_Collider, Body);
@@ -434,7 +423,7 @@ public class StoneIceAndFallTests : Deaths
         var stone = Trap<Stone_Falling>();
         Host.Frame();
 
-        Host.Enter(Own(stone), Stranger());
+        Host.Enter(Own(stone), PlayerCollider());
 
         Assert.True(Get<Animator>(stone, "animator").GetBool("1_zone_Trap_Falling_Stone"));
         Assert.False(Own(stone).enabled);
@@ -450,14 +439,14 @@ public class StoneIceAndFallTests : Deaths
 
         Host.ParticleHit(ice.part, Obj("wall"));
         Assert.DoesNotContain("Player hit with ice", Host.Log);
-        Host.ParticleHit(ice.part, Stranger().gameObject);
+        Host.ParticleHit(ice.part, PlayerCollider().gameObject);
         Assert.Contains("Player hit with ice", Host.Log);
     }
 
     [Fact]
     public void FallingUnderGroundDropsThePlayerAndAddsFiftyToAHit()
     {
-        SpawnPlayer();
+        Spawn();
         var fall = Trap<Zone1_FallToUnderGround_U>();
 
         Host.Enter(fall.boxCollider, Body);
@@ -473,7 +462,7 @@ public class StoneIceAndFallTests : Deaths
     [Fact]
     public void AfterTheFallEveryHitCarriesTheFiftySoTheSecondKills()
     {
-        SpawnPlayer();
+        Spawn();
         Host.Enter(Trap<Zone1_FallToUnderGround_U>().boxCollider, Body);
 
         Controller.TakeDamage(10);

@@ -17,7 +17,6 @@ public abstract class GemWorld : World
     protected static readonly Color Clear = new Color32(0, 0, 0, 0), Grey = new Color32(178, 178, 178, 255), White = new Color32(255, 255, 255, 255);
     protected Collider player;
 
-    protected static Collider Player() => Add<BoxCollider>(Obj("player", tag: "Player"));
 
     protected static int Stat(string name) => (int)typeof(PlayerStats).GetField(name).GetValue(null);
 
@@ -54,7 +53,6 @@ public abstract class GemWorld : World
 
     protected static bool On(Component c) => c.GetComponent<Collider>().enabled;
 
-    protected static void NoErrors() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
 }
 
 public class PreOpenerKeyTests : GemWorld
@@ -73,7 +71,7 @@ public class PreOpenerKeyTests : GemWorld
         Host.Build(() =>
         {
             keys = Copies(Make(gem + "_Pre_Key", typeof(MeshCollider), typeof(MeshRenderer)), 4);
-            player = Player();
+            player = PlayerCollider();
         });
         PhotonNetwork.OfflineMode = true;
         Host.Frame();
@@ -110,7 +108,7 @@ public class PreOpenerKeyTests : GemWorld
         {
             key = Make("Emerald_Pre_Key", typeof(MeshCollider), typeof(MeshRenderer));
             keyhole = Make("emerald_PreOpener_keyhole_1", typeof(BoxCollider));
-            player = Player();
+            player = PlayerCollider();
         });
         PhotonNetwork.OfflineMode = true;
         Stat("EMERALD_Pre_opener_key", 3);
@@ -153,7 +151,7 @@ public class KeyholeTests : GemWorld
         Host.Build(() =>
         {
             keyhole = Make(type, typeof(BoxCollider));
-            player = Player();
+            player = PlayerCollider();
         });
         PhotonNetwork.OfflineMode = true;
         Host.Frame();
@@ -187,7 +185,7 @@ public class KeyholeTests : GemWorld
         Host.Build(() =>
         {
             keyhole = Make("topaz_PreOpener_keyhole_1", typeof(BoxCollider));
-            player = Player();
+            player = PlayerCollider();
         });
         PhotonNetwork.OfflineMode = true;
         Host.Frame();
@@ -221,7 +219,7 @@ public class MagicKeyDoorTests : GemWorld
         {
             keys = Copies(Make(gem + "_key_pickup", typeof(BoxCollider), typeof(MeshRenderer)), 4);
             door = Make(gem + "_door_key_opener", typeof(BoxCollider));
-            player = Player();
+            player = PlayerCollider();
         });
         PhotonNetwork.OfflineMode = true;
         Host.Frame();
@@ -275,7 +273,7 @@ public class MagicKeyDoorTests : GemWorld
         {
             hider = Make("rubin_door_key_opener_door_hider", typeof(BoxCollider));
             Get<GameObject>(hider, "door").SetActive(false);
-            player = Player();
+            player = PlayerCollider();
         });
         Host.Frame();
         GameObject door = Get<GameObject>(hider, "door"), key = Get<GameObject>(hider, "rubin_key");
@@ -308,7 +306,7 @@ public class MagicKeyDoorTests : GemWorld
         Host.Build(() =>
         {
             door = Make("topaz_door_key_opener", typeof(BoxCollider));
-            player = Player();
+            player = PlayerCollider();
         });
         Host.Frame();
         PlayerStats.TOPAZ_key = 3;
@@ -345,7 +343,7 @@ public class CatTests : GemWorld
             pieces = new[] { "Head", "Body", "Podium" }.Select(p => Piece(gem + "_Cat_" + p)).ToArray();
             end = Make(gem + "_Key_End_Anim", typeof(BoxCollider));
             Get<MeshRenderer>(end, "Cat_meshRender").enabled = false;
-            player = Player();
+            player = PlayerCollider();
         });
         PhotonNetwork.OfflineMode = true;
         Host.Frame();
@@ -399,7 +397,7 @@ public class CatTests : GemWorld
             end = (Diamond_Key_End_Anim)Make("Diamond_Key_End_Anim", typeof(BoxCollider));
             end.Cat_meshRender.enabled = false;
             spider = Add<BoxCollider>(Obj("spider"));
-            player = Player();
+            player = PlayerCollider();
         });
         PhotonNetwork.OfflineMode = true;
         Host.Frame();
@@ -437,7 +435,7 @@ public class CompassTests : GemWorld
         Host.Build(() =>
         {
             strip = Compass();
-            player = Player();
+            player = PlayerCollider();
         });
         strip.Topaz_head.transform.position = new Vector3(25, 0, 0);
         strip.Topaz_body.transform.position = new Vector3(0, 0, 50);
@@ -466,7 +464,7 @@ public class CompassTests : GemWorld
         Host.Build(() =>
         {
             strip = Compass();
-            player = Player();
+            player = PlayerCollider();
         });
         Host.Frame();
         KillingObject.movementBlocker = 1;
@@ -497,7 +495,7 @@ public class CompassTests : GemWorld
                     Set(pillar, "Questmarker_PillarNumber", int.Parse(words[1]));
                 }, typeof(BoxCollider)), words.Skip(2).ToArray()));
             }
-            player = Player();
+            player = PlayerCollider();
         });
         Host.Frame();
         var lit = new HashSet<string>();
@@ -530,7 +528,7 @@ public class EndDoorTests : GemWorld
             door = Wire(New<END_DOOR_TABLETS>());
             Add<BoxCollider>(door.gameObject);
             door.gameobject.SetActive(false);
-            player = Player();
+            player = PlayerCollider();
         });
         Host.Frame();
         Animator cats = Get<Animator>(door, "Cats_Go_Up"), wall = Get<Animator>(door, "ALL_KEY_COLLECTED");

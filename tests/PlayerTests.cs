@@ -7,22 +7,6 @@ using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 public abstract class PlayerWorld : World
 {
-    protected SpawnManager spawns;
-
-    protected PlayerController Spawn(int slot = 0)
-    {
-        Scenes.RegisterPlayerPrefabs();
-        Host.Build(() => spawns = Scenes.SpawnPoints(4));
-        PhotonNetwork.OfflineMode = true;
-        PhotonNetwork.NickName = "Ana";
-        PhotonNetwork.CreateRoom("tomb");
-        Launcher.myNumberInRoom = slot;
-        PhotonNetwork.Instantiate(Scenes.PlayerManagerPath, Vector3.zero, Quaternion.identity);
-        Host.Frame();
-        Host.Frame();
-        return PlayerManager.LocalInstance.controller.GetComponent<PlayerController>();
-    }
-
     protected static GameObject Model(PlayerController player, int item) => Get<Item[]>(player, "items")[item].itemGameObject;
 
     protected static T Part<T>(Component root, string name) where T : Component =>
@@ -488,7 +472,7 @@ public class AmmoPickupTests : World
 
         Host.Enter(trigger, Add<BoxCollider>(Obj("crate")));
         Assert.True(trigger.enabled);
-        Host.Enter(trigger, Add<BoxCollider>(Obj("player", tag: "Player")));
+        Host.Enter(trigger, PlayerCollider());
 
         Assert.Equal(added, PlayerController.Pistol_Ammo);
         Assert.False(trigger.enabled);
@@ -522,7 +506,7 @@ public class DamageTests : PlayerWorld
         var next = Assert.Single(Object.FindObjectsOfType<PlayerController>());
         Assert.False(player);
         Assert.Same(next.gameObject, PlayerManager.LocalInstance.controller);
-        Assert.Equal(spawns.spawnpoints[1].transform.position, next.transform.position);
+        Assert.Equal(SpawnManager.Instance.spawnpoints[1].transform.position, next.transform.position);
         Assert.Equal(-10, PlayerStats.Points);
         Assert.Equal(4f, PlayerController.PlayerLifeCount);
 
@@ -643,7 +627,7 @@ public class OtherMoverTests : PlayerWorld
         Billboard label = null;
         Host.Build(() => label = New<Billboard>());
         Host.Frame();
-        Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
+        NoErrors();
 
         var cam = Add<Camera>(Obj("camera", tag: "MainCamera"));
         cam.transform.rotation = Quaternion.Euler(20, 90, 0);

@@ -17,7 +17,6 @@ public class RuneTests : World
 
     static int Count(string name) => (int)typeof(PlayerStats).GetField(name).GetValue(null);
 
-    static void NoErrors() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
 
     rune_altar Altar(string code)
     {
@@ -25,7 +24,7 @@ public class RuneTests : World
         Add<BoxCollider>(altar.gameObject);
         altar.RUNE_NAME = code;
         foreach (string mesh in Meshes) Get<MeshRenderer>(altar, mesh).enabled = false;
-        player = Add<BoxCollider>(Obj("player", tag: "Player"));
+        player = PlayerCollider();
         return altar;
     }
 
@@ -49,7 +48,7 @@ public class RuneTests : World
             graphics = New<MeshRenderer>("graphics").gameObject;
             Set(rune, type == typeof(Noon_rune_white) ? "gameobject_graphics" : "gameobject_holder", graphics);
             Wire(rune);
-            player = Add<BoxCollider>(Obj("player", tag: "Player"));
+            player = PlayerCollider();
         });
         Host.Frame();
         var icon = (Image)type.GetFields().Single(f => f.FieldType == typeof(Image)).GetValue(rune);
@@ -229,7 +228,7 @@ public class PauseTests : World
         Assert.False(PauseMenu.GameIsPaused || pause.pauseMenuUI.activeSelf);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
         Assert.Equal(1f, Time.timeScale);
-        Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
+        NoErrors();
     }
 
     [Fact]
@@ -306,7 +305,7 @@ public class EffectTests : World
             video = Wire(New<Playvideo>());
             Add<BoxCollider>(video.gameObject);
             video.timeToStop = 6;
-            player = Add<BoxCollider>(Obj("player", tag: "Player"));
+            player = PlayerCollider();
             spider = Add<BoxCollider>(Obj("spider"));
         });
         Host.Frame();
@@ -358,23 +357,19 @@ public class EffectTests : World
     [Fact]
     public void TheTorchAnimatorFollowsIsMovingWhichThePlayerSetsWhenStandingStill()
     {
-        Scenes.RegisterPlayerPrefabs();
-        PhotonNetwork.OfflineMode = true;
-        PhotonNetwork.CreateRoom("tomb");
         Animator torch = null;
         Host.Build(() =>
         {
-            Scenes.SpawnPoints(1);
             torch = Add<Animator>(Obj("Torch"));
             Set(Add<Torch_Moving>(torch.gameObject), "myAnimationController", torch);
         });
-        PhotonNetwork.Instantiate(Scenes.PlayerManagerPath, Vector3.zero, Quaternion.identity);
+        Spawn();
 
         Hold("w", 3);
         Assert.False(torch.GetBool("IsMoving_Torch"));
         Host.Run(0.06f);
         Assert.True(torch.GetBool("IsMoving_Torch"));
-        Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
+        NoErrors();
     }
 }
 

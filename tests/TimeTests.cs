@@ -20,7 +20,7 @@ public class TimeBonusTests : World
             pickup.audiosource = Add<AudioSource>(pickup.gameObject);
             pickup.gameobject = Obj("visual", pickup.gameObject);
             pickup._text = New<TextMeshProUGUI>("text");
-            player = Add<BoxCollider>(Obj("player", tag: "Player"));
+            player = PlayerCollider();
         });
         Host.Frame();
         float stats = PlayerStats.secondsLeft1, end = EndGame.secondsLeft1;
@@ -55,7 +55,7 @@ public class TimeBonusRuleTests : World
             trigger = type == typeof(Wood_Pickup) ? Add<BoxCollider>(pickup.gameObject) : Add<SphereCollider>(pickup.gameObject);
             Add<AudioSource>(pickup.gameObject);
             Wire(pickup);
-            player = Add<BoxCollider>(Obj("player", tag: "Player"));
+            player = PlayerCollider();
         });
         Host.Frame();
         float stats = PlayerStats.secondsLeft1, end = EndGame.secondsLeft1;
@@ -65,7 +65,7 @@ public class TimeBonusRuleTests : World
 
         Assert.Equal(stats + seconds, PlayerStats.secondsLeft1);
         Assert.Equal(end + seconds, EndGame.secondsLeft1);
-        Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
+        NoErrors();
     }
 
     [Fact]
@@ -136,7 +136,7 @@ public class ClockTests : World
             Wire(end);
             end.secondsLeft = 10;
             foreach (Collider c in Colliders()) c.enabled = false;
-            player = Add<BoxCollider>(Obj("player", tag: "Player"));
+            player = PlayerCollider();
         });
         Host.Frame();
     }
@@ -184,7 +184,7 @@ public class ClockTests : World
         Assert.True(end.countdown_bep.isPlaying);
         Host.Run(1.02f);
         Assert.Equal("00:09", end.end_counter_text.text);
-        Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
+        NoErrors();
     }
 
     [Fact]
@@ -208,7 +208,7 @@ public class ClockTests : World
         Assert.NotEqual("ScoreMenu_SinglePlayer", SceneManager.active.name);
         Host.Run(0.2f);
         Assert.Equal("ScoreMenu_SinglePlayer", SceneManager.active.name);
-        Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
+        NoErrors();
     }
 
     [Fact]
@@ -278,7 +278,7 @@ public class EndScreenTests : World
         Assert.Equal("Loading_Scene", Scene);
         Host.Run(0.2f);
         Assert.Equal("Menu", Scene);
-        Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
+        NoErrors();
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Photon.Pun;
 using UnityEngine;
 using Xunit;
 
@@ -82,6 +83,30 @@ public abstract class World
     }
 
     static List<AudioClip> Clips() => Enumerable.Range(0, 5).Select(i => new AudioClip { name = "clip" + i }).ToList();
+
+    /// <summary>A collider tagged "Player", for the triggers that check the tag.</summary>
+    protected static Collider PlayerCollider() => Add<BoxCollider>(Obj("player", tag: "Player"));
+
+    /// <summary>Nothing logged an error: no exception in a message, no RPC without its method.</summary>
+    protected static void NoErrors() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
+
+    /// <summary>
+    /// The player as the game spawns it: in a room, PlayerManager instantiated over the network as
+    /// RoomManager does, whose Start makes the controller at spawn point [slot] of four.
+    /// </summary>
+    protected static PlayerController Spawn(int slot = 0)
+    {
+        Scenes.RegisterPlayerPrefabs();
+        Host.Build(() => Scenes.SpawnPoints(4));
+        PhotonNetwork.OfflineMode = true;
+        PhotonNetwork.NickName = "Ana";
+        PhotonNetwork.CreateRoom("tomb");
+        Launcher.myNumberInRoom = slot;
+        PhotonNetwork.Instantiate(Scenes.PlayerManagerPath, Vector3.zero, Quaternion.identity);
+        Host.Frame();
+        Host.Frame();
+        return PlayerManager.LocalInstance.controller.GetComponent<PlayerController>();
+    }
 
     /// <summary>Holds a key for the given number of frames, then releases it.</summary>
     protected static void Hold(string key, int frames)

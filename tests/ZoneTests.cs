@@ -29,7 +29,7 @@ public abstract class ZoneWorld : World
             script = (MonoBehaviour)go.AddComponent(type);
             foreach (FieldInfo f in Fields(script, typeof(Collider))) f.SetValue(script, Add<BoxCollider>(Obj(f.Name)));
             Wire(script);
-            player = Add<BoxCollider>(Obj("player", tag: "Player"));
+            player = PlayerCollider();
         });
         PhotonNetwork.OfflineMode = true;
         Host.Frame();
@@ -48,13 +48,12 @@ public abstract class ZoneWorld : World
 
     protected static bool Shut(MonoBehaviour trigger) => !trigger.GetComponent<BoxCollider>().enabled || !trigger.GetComponent<MeshCollider>().enabled;
 
-    protected static void AssertNoErrors() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
 
     protected static void AssertOpened(MonoBehaviour trigger)
     {
         Assert.All(All<Animator>(trigger), a => Assert.True(Moved(a)));
         Assert.True(Shut(trigger));
-        AssertNoErrors();
+        NoErrors();
     }
 }
 
@@ -73,7 +72,7 @@ public class NetworkedWallTests : ZoneWorld
             trigger.audiosource = Add<AudioSource>(trigger.gameObject);
             Set(trigger, "animator1", New<Animator>("wall1"));
             Set(trigger, "animator2", New<Animator>("wall2"));
-            player = Add<BoxCollider>(Obj("player", tag: "Player"));
+            player = PlayerCollider();
         });
         PhotonNetwork.OfflineMode = true;
         Host.Frame();
@@ -391,7 +390,7 @@ public class LocalTriggerTests : ZoneWorld
         Assert.Equal(walls, All<Animator>(trigger).Count(Moved));
         Assert.Equal(!repeats, Shut(trigger));
         Assert.All(All<AudioSource>(trigger), s => Assert.Equal(repeats ? 2 : 1, s.plays));
-        AssertNoErrors();
+        NoErrors();
     }
 
     [Fact]
@@ -473,7 +472,7 @@ public class TutorialTests : ZoneWorld
         Assert.True(Get<AudioSource>(door, "door_opening_audio").isPlaying);
         Host.Run(3f);
         Assert.False(doorKey.activeSelf);
-        AssertNoErrors();
+        NoErrors();
     }
 
     [Fact]
