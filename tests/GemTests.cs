@@ -35,7 +35,7 @@ public abstract class GemWorld : World
         GameObject go = Obj(type);
         foreach (Type t in with) go.AddComponent(t);
         var script = (MonoBehaviour)go.AddComponent(Script(type));
-        foreach (FieldInfo f in script.GetType().GetFields().Where(f => f.FieldType == typeof(Collider))) f.SetValue(script, go.GetComponent<Collider>());
+        foreach (FieldInfo f in Fields<Collider>(script)) f.SetValue(script, go.GetComponent<Collider>());
         set?.Invoke(script);
         return Wire(script);
     }
@@ -45,9 +45,6 @@ public abstract class GemWorld : World
     /// <summary>The wired object and copies of it that share the HUD it is wired to.</summary>
     protected static List<MonoBehaviour> Copies(MonoBehaviour first, int count) =>
         new[] { first }.Concat(Enumerable.Range(1, count - 1).Select(_ => UnityEngine.Object.Instantiate(first, (Transform)null))).ToList();
-
-    protected static List<T> All<T>(object script) =>
-        script.GetType().GetFields().Where(f => f.FieldType == typeof(T)).Select(f => (T)f.GetValue(script)).ToList();
 
     protected void Touch(Component thing) => Host.Enter(thing.GetComponent<Collider>(), player);
 

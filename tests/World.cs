@@ -84,6 +84,14 @@ public abstract class World
 
     static List<AudioClip> Clips() => Enumerable.Range(0, 5).Select(i => new AudioClip { name = "clip" + i }).ToList();
 
+    /// <summary>A script's own fields of one type, private or not.</summary>
+    protected static IEnumerable<FieldInfo> Fields<T>(object script) =>
+        script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(T));
+
+    /// <summary>What a script's fields of one type hold, each once, in field order.</summary>
+    protected static List<T> All<T>(object script) =>
+        Fields<T>(script).Select(f => (T)f.GetValue(script)).Where(v => v != null).Distinct().ToList();
+
     /// <summary>A collider tagged "Player", for the triggers that check the tag.</summary>
     protected static Collider PlayerCollider() => Add<BoxCollider>(Obj("player", tag: "Player"));
 

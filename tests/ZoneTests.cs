@@ -27,7 +27,7 @@ public abstract class ZoneWorld : World
             Add<MeshRenderer>(go);
             Add<AudioSource>(go);
             script = (MonoBehaviour)go.AddComponent(type);
-            foreach (FieldInfo f in Fields(script, typeof(Collider))) f.SetValue(script, Add<BoxCollider>(Obj(f.Name)));
+            foreach (FieldInfo f in Fields<Collider>(script)) f.SetValue(script, Add<BoxCollider>(Obj(f.Name)));
             Wire(script);
             player = PlayerCollider();
         });
@@ -35,12 +35,6 @@ public abstract class ZoneWorld : World
         Host.Frame();
         return script;
     }
-
-    static IEnumerable<FieldInfo> Fields(object script, Type type) =>
-        script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.FieldType == type);
-
-    protected static List<T> All<T>(MonoBehaviour script) =>
-        Fields(script, typeof(T)).Select(f => (T)f.GetValue(script)).Where(v => v != null).Distinct().ToList();
 
     protected void Enter(MonoBehaviour trigger) => Host.Enter(trigger.GetComponent<BoxCollider>(), player);
 
