@@ -33,7 +33,7 @@ public class Attributes_Canvas : MonoBehaviour
                 canvas.enabled = true;
                 base_time_counter.SetActive(true);
                 Ui_enabled = false;
-                // Showing the overlay unpauses. Hiding it turns the pause flags back on.
+                // Showing the overlay unpauses. Hiding it turns the pause-menu flags back on.
                 PauseMenu.GameIsPaused = false;
                 PauseMenu.pauseMenu_Enabler = false;
             }
@@ -44,7 +44,7 @@ public class Attributes_Canvas : MonoBehaviour
                 base_time_counter.SetActive(false);
                 Ui_enabled = true;
                 PauseMenu.Canvas_AttributeS_Enabler = true;
-                PauseMenu.GameIsPaused = true; 
+                PauseMenu.GameIsPaused = false; 
                 PauseMenu.pauseMenu_Enabler = true;
             }
         }

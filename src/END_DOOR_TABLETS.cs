@@ -29,6 +29,7 @@ public class END_DOOR_TABLETS : MonoBehaviour
     void Start()
     {
         GetComponent<TMPro.TextMeshPro>();
+        end_trap_defense_key = 0;
 
         Cats_Go_Up.ResetTrigger("CATS_UP");
         ALL_KEY_COLLECTED.ResetTrigger("A_Wall_Up");
@@ -37,8 +38,7 @@ public class END_DOOR_TABLETS : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Runs each frame, so once the total reaches 3 a new waiter1 coroutine starts every frame
-        // after that.
+        // Runs each frame; waiter1 starts only once, while end_trap_defense_key is still 0.
         GameCanWin();
     }
     //if at least three full cats are collected
@@ -46,7 +46,7 @@ public class END_DOOR_TABLETS : MonoBehaviour
     {
 
         // Sums six static counters; any mix of three completed cats unlocks the door.
-        if (Topaz_Cat_Head.FULL_TOPAZ_CAT_COLLECTED + Rubin_Cat_Head.FULL_RUBIN_CAT_COLLECTED + Emerald_Cat_Head.FULL_EMERALD_CAT_COLLECTED + Sapphire_Cat_Head.FULL_SAPPHIRE_CAT_COLLECTED + Gold_Cat_Head.FULL_GOLD_CAT_COLLECTED + Diamond_Cat_Head.FULL_DIAMOND_CAT_COLLECTED >= 3)
+        if (Topaz_Cat_Head.FULL_TOPAZ_CAT_COLLECTED + Rubin_Cat_Head.FULL_RUBIN_CAT_COLLECTED + Emerald_Cat_Head.FULL_EMERALD_CAT_COLLECTED + Sapphire_Cat_Head.FULL_SAPPHIRE_CAT_COLLECTED + Gold_Cat_Head.FULL_GOLD_CAT_COLLECTED + Diamond_Cat_Head.FULL_DIAMOND_CAT_COLLECTED >= 3 && end_trap_defense_key == 0)
         {
             StartCoroutine(waiter1());
         }

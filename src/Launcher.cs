@@ -135,8 +135,8 @@ public class Launcher : MonoBehaviourPunCallbacks
 
         allPlyers = PhotonNetwork.PlayerList;
 
-        // Adds one for each other player, so the third player to join adds 2. It adds onto its
-        // earlier value and is not reset here.
+        // Adds one for each other player, so the third player to join gets 2. It starts from 0.
+        myNumberInRoom = 0;
         foreach (Player p in allPlyers)
         {
             if (p != PhotonNetwork.LocalPlayer)

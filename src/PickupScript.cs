@@ -45,11 +45,12 @@ public class PickupScript : MonoBehaviour
             // default.
             if (Physics.Raycast(transform.position, transform.forward, out hit, distance))
             {
-                // The static collider flag alone passes this test, so once set, any object the ray
-                // hits counts as pickable.
+                // The static collider flag alone passes this test; it is cleared once used for a
+                // pickup.
                 if (hit.transform.tag == "Pickable" || hit.transform.tag == "Pistol" || PIstolPIckupWithCollider.PickedUpByCollider == true)
                     {
                         wp = hit.transform.gameObject;
+                        PIstolPIckupWithCollider.PickedUpByCollider = false;
                         // we have a pistol here, we can pick it up!
                         PV.RPC("Pistol_Pickup", RpcTarget.AllBuffered);
                         lightOn.SetActive(true);

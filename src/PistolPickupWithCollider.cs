@@ -3,7 +3,7 @@ using UnityEngine;
 public class PIstolPIckupWithCollider : MonoBehaviour
 {
     /// <summary>
-    /// Static and never reset here, so after the first trigger it stays true for every instance.
+    /// Static and never reset here; PickupScript.CheckGrab clears it once it has used it.
     /// </summary>
     public static bool PickedUpByCollider = false;
     void OnTriggerEnter(Collider other){

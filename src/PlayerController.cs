@@ -182,7 +182,7 @@ public class PlayerController : MonoBehaviourPunCallbacks, IDamageable
 
         Look();
 
-        if (KillingObject.movementBlocker == 0)
+        if (KillingObject.movementBlocker == 0 && Spider_Attack.movementBlocker == 0)
         {
             Move();
             Jump();
@@ -429,7 +429,7 @@ public class PlayerController : MonoBehaviourPunCallbacks, IDamageable
         }
         else{
             Player_Life.enabled = false;
-            PLayer_Points.text = "Points: " + PlayerPoints.ToString();
+            PLayer_Points.text = "Points: " + PlayerStats.Points.ToString();
             
         }
     }

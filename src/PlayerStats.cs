@@ -33,7 +33,7 @@ public class PlayerStats : MonoBehaviourPunCallbacks
     [SerializeField] GameObject Base_counter_display;
 
     /// <summary>
-    /// Static countdown starting at 1200 seconds (20:00), shared by every PlayerStats and not reset
+    /// Static countdown starting at 1200 seconds (20:00), shared by every PlayerStats and reset
     /// by Start.
     /// </summary>
     public static float secondsLeft1 = 1200;
@@ -50,6 +50,7 @@ public class PlayerStats : MonoBehaviourPunCallbacks
 
     void Start()
     {
+        secondsLeft1 = 1200;
     }
     void Update()
     {

@@ -517,7 +517,7 @@ public class CompassTests : GemWorld
 public class EndDoorTests : GemWorld
 {
     [Fact]
-    public void TheEndDoorGivesTheEndKeyAtThreeCatsAndOpensForAPlayerEnteringThen()
+    public void TheEndDoorGivesTheEndKeyOnceAtThreeCatsOpensForAPlayerEnteringThenAndTheNextGameStartsWithout()
     {
         END_DOOR_TABLETS door = null;
         Host.Build(() =>
@@ -552,6 +552,12 @@ public class EndDoorTests : GemWorld
         Host.Run(3);
         Assert.True(wall.GetBool("A_Wall_Up"));
         Assert.True(door.audiosource.isPlaying);
+        Assert.False(door.gameobject.activeSelf);
         NoErrors();
+
+        Rubin_Cat_Head.FULL_RUBIN_CAT_COLLECTED = 0;
+        Host.Build(() => Wire(New<END_DOOR_TABLETS>()));
+        Host.Frame();
+        Assert.Equal(0, END_DOOR_TABLETS.end_trap_defense_key);
     }
 }

@@ -280,6 +280,19 @@ public class RoomTests : MenuWorld
     }
 
     [Fact]
+    public void EachJoinCountsTheSpawnNumberFromZero()
+    {
+        Launcher.myNumberInRoom = 2;
+        launcher.CreateRoom();
+        Assert.Equal(0, Launcher.myNumberInRoom);
+
+        Host.AddPlayer("Bo");
+        Host.AddPlayer("Cy");
+        launcher.OnJoinedRoom();
+        Assert.Equal(2, Launcher.myNumberInRoom);
+    }
+
+    [Fact]
     public void ClickingARoomInTheListJoinsItAndOpensLoading()
     {
         launcher.OnRoomListUpdate(new List<RoomInfo> { new RoomInfo("Crypt", false) });

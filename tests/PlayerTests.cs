@@ -217,7 +217,7 @@ public class MoveTests : PlayerWorld
     }
 
     [Fact]
-    public void KillingObjectsBlockerStopsMovementAndEitherBlockerShowsTheKillScreen()
+    public void EitherBlockerStopsMovementAndShowsTheKillScreen()
     {
         var player = Spawn();
         var killScreen = Get<GameObject>(player, "spiderkill_ui");
@@ -230,7 +230,7 @@ public class MoveTests : PlayerWorld
         KillingObject.movementBlocker = 0;
         Spider_Attack.movementBlocker = 1;
         Hold("w", 20);
-        Assert.True(player.transform.position.z > 0.5f);
+        Assert.Equal(0f, player.transform.position.z);
         Assert.True(killScreen.activeSelf);
 
         Spider_Attack.movementBlocker = 0;
@@ -329,7 +329,7 @@ public class PickupTests : PlayerWorld
     }
 
     [Fact]
-    public void APickupNeedsTheTagOrTheColliderFlagAndTwoUnitsAtMost()
+    public void APickupNeedsTheTagOrTheColliderFlagOnceAndTwoUnitsAtMost()
     {
         var player = Spawn();
         var far = Lying("Pistol", "Pistol", 2.6f);
@@ -346,6 +346,11 @@ public class PickupTests : PlayerWorld
         Assert.True(PickupScript.canShootWithPistol);
         Assert.Equal("Crate PICKED", player.GetComponent<PickupScript>().Pickable_object.text);
         Assert.Null(far.transform.parent);
+
+        Object.Destroy(crate);
+        var wall = Lying("Wall", null, 1.5f);
+        Host.Frame();
+        Assert.Null(wall.transform.parent);
     }
 }
 
@@ -536,10 +541,12 @@ public class DamageTests : PlayerWorld
     public void SlotZeroShowsLivesAsHealthAndOtherSlotsShowPoints(int slot)
     {
         var player = Spawn(slot);
+        PlayerStats.Points = -10;
+        Host.Frame();
         bool health = slot == 0;
         Assert.Equal(health, player.Player_Life.enabled);
         Assert.Equal(!health, player.PLayer_Points.enabled);
-        Assert.Equal(health ? "Health: 5" : "Points: 0", health ? player.Player_Life.text : player.PLayer_Points.text);
+        Assert.Equal(health ? "Health: 5" : "Points: -10", health ? player.Player_Life.text : player.PLayer_Points.text);
     }
 }
 

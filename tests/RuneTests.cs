@@ -252,7 +252,7 @@ public class PauseTests : World
     }
 
     [Fact]
-    public void TheAttributesCanvasTogglesOnF1WhileThePauseMenuIsClosedAndHidingItSetsThePauseFlag()
+    public void TheAttributesCanvasTogglesOnF1WhileThePauseMenuIsClosedAndHidingItLetsEscapePause()
     {
         Attributes_Canvas attributes = null;
         BuildPauseMenu(() => attributes = Wire(New<Attributes_Canvas>()));
@@ -267,7 +267,9 @@ public class PauseTests : World
         Assert.False(PauseMenu.pauseMenu_Enabler);
         Tap("f1");
         Assert.False(attributes.cam.enabled || attributes.canvas.enabled || attributes.base_time_counter.activeSelf);
-        Assert.True(PauseMenu.GameIsPaused && PauseMenu.pauseMenu_Enabler);
+        Assert.True(!PauseMenu.GameIsPaused && PauseMenu.pauseMenu_Enabler);
+        Tap("escape");
+        Assert.True(PauseMenu.GameIsPaused && pause.pauseMenuUI.activeSelf);
     }
 
     [Fact]

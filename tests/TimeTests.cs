@@ -144,8 +144,9 @@ public class ClockTests : World
     Collider[] Colliders() => new[] { end.C_ollider1, end.C_ollider2, end.C_ollider3, end.C_ollider4 };
 
     [Fact]
-    public void PlayerStatsShowsTheClockAsMinutesAndTwoDigitSeconds()
+    public void PlayerStatsStartsAt20MinutesAndShowsTheClockAsMinutesAndTwoDigitSeconds()
     {
+        PlayerStats.secondsLeft1 = 1000;
         TextMeshProUGUI display = null;
         Host.Build(() =>
         {
