@@ -451,4 +451,14 @@ public class PlayerController : MonoBehaviourPunCallbacks, IDamageable
         chatMessages.Add(m);
     }
 
+    /// <summary>
+    /// Whether the collider is this client's own player. Every client sees each player enter a
+    /// trigger, so a trigger that sends an RPC or hurts the player acts only on that player's client.
+    /// </summary>
+    public static bool IsLocalPlayer(Collider other)
+    {
+        PhotonView view = other.GetComponent<PhotonView>();
+        return other.CompareTag("Player") && view != null && view.IsMine;
+    }
+
 }

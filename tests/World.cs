@@ -92,8 +92,29 @@ public abstract class World
     protected static List<T> All<T>(object script) =>
         Fields<T>(script).Select(f => (T)f.GetValue(script)).Where(v => v != null).Distinct().ToList();
 
-    /// <summary>A collider tagged "Player", for the triggers that check the tag.</summary>
-    protected static Collider PlayerCollider() => Add<BoxCollider>(Obj("player", tag: "Player"));
+    /// <summary>This client's player: a collider tagged "Player" on an object with a view of its own.</summary>
+    protected static Collider PlayerCollider()
+    {
+        Collider player = Add<BoxCollider>(Obj("player", tag: "Player"));
+        Add<PhotonView>(player.gameObject).TransferOwnership(PhotonNetwork.LocalPlayer);
+        return player;
+    }
+
+    /// <summary>
+    /// Another client's player as this client sees it: its view handed to a player who joined the
+    /// room (a room is made when there is none).
+    /// </summary>
+    protected static Collider RemotePlayerCollider()
+    {
+        if (PhotonNetwork.CountOfPlayers == 0)
+        {
+            PhotonNetwork.OfflineMode = true;
+            PhotonNetwork.CreateRoom("tomb");
+        }
+        Collider player = PlayerCollider();
+        player.GetComponent<PhotonView>().TransferOwnership(Host.AddPlayer("Bo"));
+        return player;
+    }
 
     /// <summary>Nothing logged an error: no exception in a message, no RPC without its method.</summary>
     protected static void NoErrors() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Error:"));
