@@ -36,9 +36,9 @@ public class EndZone_Trap_Floor_Spike : MonoBehaviour
     /// <summary>
     /// Any value other than 0 or 1 also leaves the trap inert, because neither branch matches.
     /// </summary>
-    void OnTriggerEnter()// once the end trap defense key is set, no more traps are triggered even if the player collides with them
+    void OnTriggerEnter(Collider other)// once the end trap defense key is set, no more traps are triggered even if the player collides with them
     {
-        if(END_DOOR_TABLETS.end_trap_defense_key==1)
+        if(END_DOOR_TABLETS.end_trap_defense_key==1 || !PlayerController.IsLocalPlayer(other))
         {
            return;
         }

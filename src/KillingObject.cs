@@ -26,7 +26,11 @@ public class KillingObject : MonoBehaviourPunCallbacks //<summery>When collided 
         public TextMeshProUGUI textmeshPro; 
         public AudioSource audiosource;
         void OnTriggerEnter(Collider other)
-        {   movementBlocker=1;  
+        {   if(!PlayerController.IsLocalPlayer(other))
+            {
+                return;
+            }
+            movementBlocker=1;  
             StartCoroutine(waiter());
             this.gameObject.GetComponent<BoxCollider>().enabled=false;
         } 

@@ -68,7 +68,7 @@ public class SpiderHealth : MonoBehaviourPunCallbacks, IDamageable
         if (spiderHealth <= 0)
         {
             // Destroy takes effect at the end of the frame, so the lines after it still run.
-            Destroy(gameObject);
+            PhotonNetwork.Destroy(gameObject);
             gameobject1.SetActive(true);
 
 

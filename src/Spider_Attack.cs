@@ -26,6 +26,10 @@ public class Spider_Attack : MonoBehaviour
  
     private void OnTriggerEnter(Collider other)
     {
+        if (!PlayerController.IsLocalPlayer(other))
+        {
+            return;
+        }
         // Static, so one catch blocks movement for every reader of this field until the coroutine
         // resets it.
         movementBlocker = 1;

@@ -41,8 +41,12 @@ public class Trap_Floor_Spike : MonoBehaviour
         }
     }
 
-    void OnTriggerEnter()
+    void OnTriggerEnter(Collider other)
     {
+        if(!PlayerController.IsLocalPlayer(other))
+        {
+            return;
+        }
         // Disabling the collider first stops a second entry from starting a parallel waiter.
         if(onTriggerEnterParameterName == "Floor")//checks if the trigger to open is floor
         {       

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Photon.Pun;
 
 /// <summary>
-/// Grinder trap that fires on any entry, kills the local player, and re-arms after about 6.85
+/// Grinder trap that fires when the local player enters, kills them, and re-arms after about 6.85
 /// seconds.
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
@@ -44,8 +44,12 @@ public class Trap_Grinder : MonoBehaviour
         Greyed_out_image.gameObject.SetActive(false);
     }
 
-    void OnTriggerEnter(){
+    void OnTriggerEnter(Collider other){
 
+        if(!PlayerController.IsLocalPlayer(other))
+        {
+            return;
+        }
         // The collider is disabled before the coroutine and again inside it, so one entry starts
         // only one sequence.
         trigger_Collider.enabled=false;

@@ -19,7 +19,10 @@ public class Zone1_FallToUnderGround_U : MonoBehaviourPunCallbacks
         audiosource.Play();
         boxCollider.enabled = false;
         // Static, so every reader in this process sees 50 after any instance fires.
-        FallToUnderGround_Damager = 50;
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            FallToUnderGround_Damager = 50;
+        }
     }
 
 }

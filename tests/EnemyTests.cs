@@ -391,8 +391,34 @@ public class SpikeTests : Deaths
         Assert.False(trap.gameobject.activeSelf);
     }
 
+    [Theory]
+    [InlineData(typeof(KillingObject), null)]
+    [InlineData(typeof(Spider_Attack), null)]
+    [InlineData(typeof(Trap_Grinder), null)]
+    [InlineData(typeof(Trap_Floor_Spike), "Floor")]
+    [InlineData(typeof(EndZone_Trap_Floor_Spike), "Ceiling")]
+    [InlineData(typeof(Zone1_FallToUnderGround_U), null)]
+    public void AnotherPlayerInATrapLeavesThisClientsPlayerAlone(System.Type type, string enter)
+    {
+        Spawn();
+        PlayerController.Pistol_Ammo = 3;
+        var trap = (Component)typeof(Deaths).GetMethod("Trap", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+            .MakeGenericMethod(type).Invoke(null, new object[] { enter });
+
+        Host.Enter(Own(trap), RemotePlayerCollider());
+        Host.Run(2);
+
+        Assert.Equal(5, Lives);
+        Assert.Equal(0, PlayerStats.Points);
+        Assert.Equal(3, PlayerController.Pistol_Ammo);
+        Assert.Equal(0, KillingObject.movementBlocker + Spider_Attack.movementBlocker);
+        Assert.DoesNotContain(All<GameObject>(trap).Concat(All<Image>(trap).Select(i => i.gameObject)), g => g.activeSelf && g != trap.gameObject);
+        Controller.TakeDamage(10);
+        Assert.Equal(90f, Controller.currentHealth);
+    }
+
     [Fact]
-    public void TheGrinderKillsOnAnyEntryAndReArmsAfter685Seconds()
+    public void TheGrinderKillsOnEntryAndReArmsAfter685Seconds()
     {
         Spawn();
         var trap = Trap<Trap_Grinder>();
