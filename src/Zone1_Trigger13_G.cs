@@ -31,7 +31,7 @@ public class Zone1_Trigger13_G : MonoBehaviour
     {
 
         // Checked against the local client's count, before any RPC.
-        if (PlayerStats.yellowrune >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.yellowrune >= 1)
         {
             // Only the first branch runs on an entry, because it clears collider_2.
             if (collider_1)

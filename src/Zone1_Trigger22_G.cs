@@ -20,7 +20,7 @@ public class Zone1_Trigger22_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // Requires at least one rubin key; the key is used up inside the RPC.
-        if (PlayerStats.RUBIN_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key >= 1)
         {
             PV.RPC("TRIGGER22", RpcTarget.All);
             audiosource.Play();

@@ -20,7 +20,7 @@ public class Zone1_Trigger28_G : MonoBehaviour
     {
         // Same rubin-key gate as the rotating wall elsewhere; each use takes one key from every
         // client's count.
-        if (PlayerStats.RUBIN_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key >= 1)
         {
             PV.RPC("TRIGGER22", RpcTarget.All);
             audiosource.Play();

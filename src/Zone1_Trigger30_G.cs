@@ -18,7 +18,7 @@ public class Zone1_Trigger30_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // Needs at least one topaz key; it is used up in the RPC.
-        if (PlayerStats.TOPAZ_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.TOPAZ_Pre_opener_key >= 1)
         {
             PV.RPC("TRIGGER22", RpcTarget.All);
             audiosource.Play();

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
 /// <summary>
-/// Raises the wall only if the podium flag is set; the zone is disabled for everyone either way.
+/// Raises the wall only if the podium flag is set, and only then disables the zone for everyone.
 /// </summary>
 public class Zone1_Trigger3_Upfloor : MonoBehaviour
 {
@@ -27,14 +27,12 @@ public class Zone1_Trigger3_Upfloor : MonoBehaviour
         {
             animator1.SetBool("A_Wall_Up", true);
             audiosource1.Play();
-        }
         
         
-            // Sent even without the podium flag, so a first entry without it permanently uses up
-            // this zone.
+            // Sent only with the podium flag, so an entry without it leaves this zone for later.
             PV.RPC("TRIGGER18", RpcTarget.All);
             audiosource.Play();
-        
+        }
     }
            
     [PunRPC] //RPC

@@ -28,7 +28,7 @@ public class Zone1_Trigger5_Under_red_preOpener : MonoBehaviour
     {
         
          // The check uses a strict equality, so a count of 2 or more does not open the wall.
-         if (PlayerStats.RUBIN_Pre_opener_key == 1)
+         if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key == 1)
         {
             PV.RPC("TRIGGER5_under", RpcTarget.All);
             audiosource.Play();

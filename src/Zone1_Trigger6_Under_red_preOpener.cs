@@ -28,7 +28,7 @@ public class Zone1_Trigger6_Under_red_preOpener : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
 
-        if (PlayerStats.RUBIN_Pre_opener_key == 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key == 1)
         {
             PV.RPC("TRIGGER22", RpcTarget.All);
             audiosource.Play();

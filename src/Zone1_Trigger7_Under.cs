@@ -19,7 +19,7 @@ public class Zone1_Trigger7_Under : MonoBehaviour
 
     void Start()
     {
-        animator1.ResetTrigger("");
+        animator1.ResetTrigger("A_Wall_Down_10y");
         GetComponent<BoxCollider>().enabled = true;
 
     }
@@ -39,7 +39,7 @@ public class Zone1_Trigger7_Under : MonoBehaviour
     [PunRPC] //RPC
     public void Trigger7_Under()
     {
-        animator1.SetBool("", true);
+        animator1.SetBool("A_Wall_Down_10y", true);
         GetComponent<BoxCollider>().enabled = false;
     }
 

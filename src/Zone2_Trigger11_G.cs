@@ -25,7 +25,7 @@ public class Zone2_Trigger11_G : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // Requires at least one key, so counts above 1 also pass.
-        if (PlayerStats.TOPAZ_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.TOPAZ_Pre_opener_key >= 1)
         {
             PV.RPC("TRIGGER14", RpcTarget.All);
             audiosource.Play();

@@ -23,7 +23,7 @@ public class Zone2_Trigger16_G : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             PV.RPC("TRIGGER14", RpcTarget.All);
             audiosource1.Play();

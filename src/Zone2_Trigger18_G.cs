@@ -23,7 +23,7 @@ public class Zone2_Trigger18_G : MonoBehaviour
     {
         // The key is checked only on the client whose physics saw the entry, so only that client's
         // own count matters here.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             // RpcTarget.All runs TRIGGER18 here too, and the string must match the [PunRPC] method
             // name exactly.

@@ -24,7 +24,7 @@ public class Zone2_Trigger2_U : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // With a count of zero or less, nothing is sent and no sound plays.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             // The string must match TRIGGER2_U below.
             this.PV.RPC("TRIGGER2_U", RpcTarget.All);

@@ -24,7 +24,7 @@ public class Zone2_Trigger4_U : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // The entering client's own static count gates the RPC.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             // The string must match the TRIGGER4_U method name.
             this.PV.RPC("TRIGGER4_U", RpcTarget.All);

@@ -22,7 +22,7 @@ public class Zone3_Trigger1_U : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // A local count of zero or less sends nothing.
-        if (PlayerStats.TOPAZ_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.TOPAZ_Pre_opener_key >= 1)
         {
             this.PV.RPC("Z3_TRIGGER_U1", RpcTarget.All);
             this.audiosource.Play();

@@ -17,7 +17,7 @@ public class Zone3_Trigger2_U : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        if (PlayerStats.EMERALD_Pre_opener_key >=1 )
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >=1 )
         {
             // The RPC runs on every client, so the key is decremented on each of them, not only on
             // the player who stepped on the trigger.

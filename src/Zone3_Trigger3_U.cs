@@ -17,7 +17,7 @@ public class Zone3_Trigger3_U : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        if (PlayerStats.RUBIN_Pre_opener_key >=1 )
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key >=1 )
         {
             // The check reads only this client's count, but the RPC then takes a key from every
             // client.

@@ -25,7 +25,7 @@ public class Zone3_Trigger5_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // A local count of zero or less sends nothing.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             // The string must match Z3_TRIGGER_5.
             this.PV.RPC("Z3_TRIGGER_5", RpcTarget.All);

@@ -25,7 +25,7 @@ public class Zone3_Trigger6_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // The entering client's own key count gates the RPC.
-        if (PlayerStats.RUBIN_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key >= 1)
         {
             // Resolved by name on this object's PhotonView, so it reaches this class's method.
             this.PV.RPC("Z3_TRIGGER_5", RpcTarget.All);

@@ -25,7 +25,7 @@ public class Zone3_Trigger7_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // With no key held locally, nothing is sent or played.
-        if (PlayerStats.RUBIN_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key >= 1)
         {
             // Resolved on this object's PhotonView, so it reaches this class's Z3_TRIGGER_5.
             this.PV.RPC("Z3_TRIGGER_5", RpcTarget.All);

@@ -45,7 +45,7 @@ public abstract class ZoneWorld : World
 
     protected static void AssertOpened(MonoBehaviour trigger)
     {
-        Assert.All(All<Animator>(trigger), a => Assert.True(Moved(a)));
+        Assert.All(All<Animator>(trigger), a => Assert.True(Moved(a) && !a.bools.ContainsKey("")));
         Assert.True(Shut(trigger));
         NoErrors();
     }
@@ -151,19 +151,19 @@ public class NetworkedWallTests : ZoneWorld
         AssertOpened(trigger);
     }
 
-    [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void TheUpperFloorWallRisesOnlyWithTheRubinCatOnItsPodiumButTheZoneIsSpentEitherWay(bool podium)
+    [Fact]
+    public void TheUpperFloorWallWaitsForTheRubinCatOnItsPodiumThenRisesAndSpendsTheZone()
     {
         MonoBehaviour trigger = Place(typeof(Zone1_Trigger3_Upfloor));
-        Rubin_Cat_Podium.rubin_cat_podium_collided = podium;
 
         Enter(trigger);
+        Assert.False(Moved(Get<Animator>(trigger, "animator1")) || Shut(trigger));
+        Assert.DoesNotContain(All<AudioSource>(trigger), s => s.isPlaying);
 
-        Assert.Equal(podium, Get<Animator>(trigger, "animator1").GetBool("A_Wall_Up"));
-        Assert.Equal(podium, Get<AudioSource>(trigger, "audiosource1").isPlaying);
-        Assert.True(Get<AudioSource>(trigger, "audiosource").isPlaying);
+        Rubin_Cat_Podium.rubin_cat_podium_collided = true;
+        Enter(trigger);
+        Assert.True(Get<Animator>(trigger, "animator1").GetBool("A_Wall_Up"));
+        Assert.All(All<AudioSource>(trigger), s => Assert.True(s.isPlaying));
         Assert.True(Shut(trigger));
     }
 }
@@ -261,6 +261,39 @@ public class GatedWallTests : ZoneWorld
 
         Assert.False(Shut(trigger));
         Assert.Equal(2, typeof(PlayerStats).GetField(key).GetValue(null));
+    }
+
+    [Theory]
+    [InlineData(typeof(Zone1_Trigger13_G), "yellowrune")]
+    [InlineData(typeof(Zone1_Trigger22_G), "RUBIN_Pre_opener_key")]
+    [InlineData(typeof(Zone1_Trigger25_G), "TOPAZ_Pre_opener_key")]
+    [InlineData(typeof(Zone1_Trigger28_G), "RUBIN_Pre_opener_key")]
+    [InlineData(typeof(Zone1_Trigger30_G), "TOPAZ_Pre_opener_key")]
+    [InlineData(typeof(Zone1_Trigger5_Under_red_preOpener), "RUBIN_Pre_opener_key")]
+    [InlineData(typeof(Zone1_Trigger6_Under_red_preOpener), "RUBIN_Pre_opener_key")]
+    [InlineData(typeof(Zone2_Trigger11_G), "TOPAZ_Pre_opener_key")]
+    [InlineData(typeof(Zone2_Trigger16_G), "EMERALD_Pre_opener_key")]
+    [InlineData(typeof(Zone2_Trigger18_G), "EMERALD_Pre_opener_key")]
+    [InlineData(typeof(Zone2_Trigger2_U), "EMERALD_Pre_opener_key")]
+    [InlineData(typeof(Zone2_Trigger4_U), "EMERALD_Pre_opener_key")]
+    [InlineData(typeof(Zone3_Trigger1_U), "TOPAZ_Pre_opener_key")]
+    [InlineData(typeof(Zone3_Trigger2_U), "EMERALD_Pre_opener_key")]
+    [InlineData(typeof(Zone3_Trigger3_U), "RUBIN_Pre_opener_key")]
+    [InlineData(typeof(Zone3_Trigger5_G), "EMERALD_Pre_opener_key")]
+    [InlineData(typeof(Zone3_Trigger6_G), "RUBIN_Pre_opener_key")]
+    [InlineData(typeof(Zone3_Trigger7_G), "RUBIN_Pre_opener_key")]
+    public void AnotherClientsPlayerEnteringASpendingWallSendsNothingFromThisClient(Type type, string count)
+    {
+        FieldInfo held = typeof(PlayerStats).GetField(count);
+        held.SetValue(null, 1);
+        MonoBehaviour trigger = Place(type);
+
+        Host.Enter(trigger.GetComponent<BoxCollider>(), RemotePlayerCollider());
+
+        Assert.DoesNotContain(All<Animator>(trigger), Moved);
+        Assert.DoesNotContain(All<AudioSource>(trigger), s => s.isPlaying);
+        Assert.False(Shut(trigger));
+        Assert.Equal(1, held.GetValue(null));
     }
 
     [Fact]
