@@ -136,7 +136,7 @@ public class Emerald_QuestMarker_Reveal : MonoBehaviour
     }
     /// <summary>
     /// After 3 seconds this hides the message and stops new fade coroutines. Fades already running
-    /// keep going until volume drops below zero.
+    /// keep going until volume reaches zero.
     /// </summary>
     IEnumerator waiter()
     {
@@ -160,10 +160,10 @@ public class Emerald_QuestMarker_Reveal : MonoBehaviour
 
     IEnumerator ChangeVolumeCoroutine()
     {
-        // AudioSource clamps volume at 0, so the loop keeps running and never leaves on its own.
+        // AudioSource clamps volume at 0, so the loop leaves when the volume reaches 0.
         // At 0.00006 per frame, a full fade from 1 takes about 16,700 frames for a single
         // coroutine.
-        while (audiosource.volume >= 0)
+        while (audiosource.volume > 0)
         {
             audiosource.volume -= 0.00006f;
             yield return null;

@@ -138,9 +138,9 @@ public class Rubin_QuestMarker_Reveal : MonoBehaviour
 
     IEnumerator ChangeVolumeCoroutine()
     {
-        // Volume is clamped at 0, so this loop never exits. Each running coroutine lowers volume
+        // Volume is clamped at 0, so the loop exits there. Each running coroutine lowers volume
         // by 0.00006 per frame.
-        while (audiosource.volume >= 0)
+        while (audiosource.volume > 0)
         {
             audiosource.volume -= 0.00006f;
             yield return null;

@@ -153,8 +153,8 @@ public class Topaz_QuestMarker_Reveal : MonoBehaviour
 
     IEnumerator ChangeVolumeCoroutine()
     {
-        // Volume is clamped at 0, so this loop never ends on its own.
-        while (audiosource.volume >= 0)
+        // Volume is clamped at 0, so this loop ends when it reaches 0.
+        while (audiosource.volume > 0)
         {
             audiosource.volume -= 0.00006f;
             yield return null;
