@@ -35,9 +35,12 @@ public class Diamond_Pre_Key : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Any collider entering the trigger sends the RPC, and every client then runs Pre_Opener
-        // for this one pickup.
-        PV.RPC("Pre_Opener", RpcTarget.All);
+        // Only this client's own player sends the RPC, and every client then runs Pre_Opener
+        // once for this one pickup.
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("Pre_Opener", RpcTarget.All);
+        }
 
     }
 
@@ -102,11 +105,13 @@ public class Diamond_Pre_Key : MonoBehaviour
     public void pickup_logic()
     {
 
-        // At 0 only the first icon is cleared; the other icons keep their last colour, so a count
-        // that falls straight from 2 to 0 leaves icon 2 grey.
+        // At 0 all three icons are cleared, so a count that falls by more than one at once leaves
+        // no icon grey.
         if (PlayerStats.DIAMOND_Pre_opener_key == 0)
         {
             Diamond_Key_Ui_image1.color = new Color32(0, 0, 0, 0);
+            Diamond_Key_Ui_image2.color = new Color32(0, 0, 0, 0);
+            Diamond_Key_Ui_image3.color = new Color32(0, 0, 0, 0);
         }
         if (PlayerStats.DIAMOND_Pre_opener_key == 1)
         {

@@ -34,8 +34,11 @@ public class Emerald_Pre_Key : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // The trigger fires for any collider, and the RPC then runs Pre_Opener on every client.
-        PV.RPC("Pre_Opener", RpcTarget.All);
+        // Only this client's own player sends the RPC, which then runs Pre_Opener on every client.
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("Pre_Opener", RpcTarget.All);
+        }
 
     }
 
@@ -97,11 +100,13 @@ public class Emerald_Pre_Key : MonoBehaviour
     public void pickup_logic_Emerald_Pre()
     {
 
-        // At 0 only icon 1 is reset, so icons 2 and 3 keep whatever colour they had when a higher
-        // count last drew them.
+        // At 0 all three icons are cleared, so a count that falls by more than one at once leaves
+        // no icon grey.
         if (PlayerStats.EMERALD_Pre_opener_key == 0)
         {
             Emerald_Key_Ui_image1.color = new Color32(0, 0, 0, 255);
+            Emerald_Key_Ui_image2.color = new Color32(0, 0, 0, 255);
+            Emerald_Key_Ui_image3.color = new Color32(0, 0, 0, 255);
         }
         if (PlayerStats.EMERALD_Pre_opener_key == 1)
         {

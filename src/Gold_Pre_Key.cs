@@ -35,9 +35,11 @@ public class Gold_Pre_Key : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Any collider entering the trigger starts the pickup on all clients, not just the local
-        // player's.
-        PV.RPC("Pre_Opener", RpcTarget.All);
+        // Only this client's own player starts the pickup, which then runs on all clients.
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("Pre_Opener", RpcTarget.All);
+        }
 
     }
 
@@ -98,10 +100,13 @@ public class Gold_Pre_Key : MonoBehaviour
     public void pickup_logic()
     {
 
-        // A count of 0 clears only the first icon, so the others keep their last colour.
+        // At 0 all three icons are cleared, so a count that falls by more than one at once leaves
+        // no icon grey.
         if (PlayerStats.GOLD_Pre_opener_key == 0)
         {
             Gold_Key_Ui_image1.color = new Color32(0, 0, 0, 0);
+            Gold_Key_Ui_image2.color = new Color32(0, 0, 0, 0);
+            Gold_Key_Ui_image3.color = new Color32(0, 0, 0, 0);
         }
         if (PlayerStats.GOLD_Pre_opener_key == 1)
         {

@@ -4,7 +4,8 @@ using UnityEngine;
 using Photon.Pun;
 
 /// <summary>
-/// Pistol ammo pickup. Any Player touching it on any client removes it for everyone.
+/// Pistol ammo pickup. This client's own player touching it takes the bullet and removes it for
+/// everyone.
 /// </summary>
 public class One_Bullet : MonoBehaviourPunCallbacks
 {
@@ -16,8 +17,9 @@ public class One_Bullet : MonoBehaviourPunCallbacks
     }
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
             {
+            PlayerController.Pistol_Ammo = PlayerController.Pistol_Ammo + 1;
             // AllBuffered keeps the call on the server so players who join later also see the
             // pickup taken.
             PV.RPC("Bullet", RpcTarget.AllBuffered);
@@ -26,11 +28,9 @@ public class One_Bullet : MonoBehaviourPunCallbacks
     [PunRPC]
     void Bullet()
     {
-        // Only the owning client changes the static ammo count, plays the sound and destroys the
-        // object.
+        // Only the owning client turns the pickup off, plays the sound and destroys the object.
         if(PV.IsMine)
         {
-            PlayerController.Pistol_Ammo = PlayerController.Pistol_Ammo + 1;
             BoxCollider trigger = gameObject.GetComponent<BoxCollider>();
             trigger.enabled = false;
             audiosource.Play();

@@ -40,12 +40,11 @@ public class rubin_PreOpener_keyhole_1 : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        // Only a count of one or more sends the RPC. The collider is then turned off so this
-        // client sends it only once.
-        if (PlayerStats.RUBIN_Pre_opener_key >= 1)
+        // Only this client's own player with a count of one or more sends the RPC, which turns
+        // the collider off on every client.
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key >= 1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
@@ -57,6 +56,7 @@ public class rubin_PreOpener_keyhole_1 : MonoBehaviour
     {
 
         PlayerStats.RUBIN_Pre_opener_key -= 1;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

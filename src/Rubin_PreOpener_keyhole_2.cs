@@ -43,12 +43,9 @@ public class rubin_PreOpener_keyhole_2 : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // The check uses this client's rubin count, and one or more is required.
-        if (PlayerStats.RUBIN_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key >= 1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            // Disabled after sending, so that staying in or re-entering the trigger does not send
-            // another RPC.
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
@@ -60,6 +57,9 @@ public class rubin_PreOpener_keyhole_2 : MonoBehaviour
     {
 
         PlayerStats.RUBIN_Pre_opener_key -= 1;
+        // Disabled on every client, so that staying in or re-entering the trigger does not send
+        // another RPC.
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

@@ -44,10 +44,9 @@ public class rubin_PreOpener_keyhole_3 : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // Needs at least one rubin key on this client. A count of zero or less does nothing.
-        if (PlayerStats.RUBIN_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key >= 1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
@@ -59,6 +58,7 @@ public class rubin_PreOpener_keyhole_3 : MonoBehaviour
     {
 
         PlayerStats.RUBIN_Pre_opener_key -= 1;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

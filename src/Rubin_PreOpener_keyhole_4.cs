@@ -41,10 +41,9 @@ public class rubin_PreOpener_keyhole_4 : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // The check reads the emerald count, and one or more is required.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
@@ -56,6 +55,7 @@ public class rubin_PreOpener_keyhole_4 : MonoBehaviour
     {
 
         PlayerStats.EMERALD_Pre_opener_key -= 1;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

@@ -38,12 +38,11 @@ public class rubin_PreOpener_keyhole_5 : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        // One or more emerald keys on this client sends the RPC, and the collider is then disabled
-        // locally.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        // One or more emerald keys on this client sends the RPC when its own player enters, and
+        // the RPC disables the collider on every client.
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
@@ -55,6 +54,7 @@ public class rubin_PreOpener_keyhole_5 : MonoBehaviour
     {
 
         PlayerStats.EMERALD_Pre_opener_key -= 1;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

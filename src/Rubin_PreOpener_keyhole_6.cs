@@ -38,12 +38,11 @@ public class rubin_PreOpener_keyhole_6 : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        // Requires one or more emerald keys, and the collider is then turned off so this client
-        // triggers once.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        // Requires this client's own player and one or more emerald keys, and the RPC then turns
+        // the collider off on every client so the keyhole triggers once.
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
@@ -55,6 +54,7 @@ public class rubin_PreOpener_keyhole_6 : MonoBehaviour
     {
 
         PlayerStats.EMERALD_Pre_opener_key -= 1;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

@@ -32,8 +32,12 @@ public class Rubin_Pre_Key : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Any collider sets this off, and the RPC runs on every client including the sender.
-        PV.RPC("Pre_Opener", RpcTarget.All);
+        // Only this client's own player sets this off, and the RPC runs on every client including
+        // the sender.
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("Pre_Opener", RpcTarget.All);
+        }
     }
 
     [PunRPC]
@@ -92,10 +96,13 @@ public class Rubin_Pre_Key : MonoBehaviour
     public void pickup_logic_Rubin_Pre()
     {
 
-        // At 0 only image1 is reset; images 2 and 3 keep their previous colours.
+        // At 0 all three icons are cleared, so a count that falls by more than one at once leaves
+        // no icon grey.
         if (PlayerStats.RUBIN_Pre_opener_key == 0)
         {
             Rubin_Key_Ui_image1.color = new Color32(0, 0, 0, 255);
+            Rubin_Key_Ui_image2.color = new Color32(0, 0, 0, 255);
+            Rubin_Key_Ui_image3.color = new Color32(0, 0, 0, 255);
         }
         if (PlayerStats.RUBIN_Pre_opener_key == 1)
         {

@@ -34,8 +34,11 @@ public class Sapphire_Pre_Key : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Any collider entering triggers this, and every client then runs Pre_Opener.
-        PV.RPC("Pre_Opener", RpcTarget.All);
+        // Only this client's own player sends the RPC, and every client then runs Pre_Opener.
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("Pre_Opener", RpcTarget.All);
+        }
 
     }
 
@@ -95,10 +98,13 @@ public class Sapphire_Pre_Key : MonoBehaviour
        public void pickup_logic_Sapphire_Pre()
     {
 
-        // At 0 only the first icon resets, so the other two keep their last state.
+        // At 0 all three icons are cleared, so a count that falls by more than one at once leaves
+        // no icon grey.
         if (PlayerStats.SAPPHIRE_Pre_opener_key == 0)
         {
             Sapphire_Key_Ui_image1.color = new Color32(0, 0, 0, 255);
+            Sapphire_Key_Ui_image2.color = new Color32(0, 0, 0, 255);
+            Sapphire_Key_Ui_image3.color = new Color32(0, 0, 0, 255);
         }
         if (PlayerStats.SAPPHIRE_Pre_opener_key == 1)
         {

@@ -16,7 +16,7 @@ public class Three_Bullets : MonoBehaviour
     }
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // RpcTarget.All is not buffered, so players joining after the call never receive it.
             PV.RPC("Bullet", RpcTarget.All);

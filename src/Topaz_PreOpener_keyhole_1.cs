@@ -56,13 +56,11 @@ public class topaz_PreOpener_keyhole_1 : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Only the owner of this PhotonView with at least one key starts it, so the RPC is sent
+        // Only this client's own player with at least one key starts it, so the RPC is sent
         // once and the count can't go below zero on the sender.
-        if (PV.IsMine && PlayerStats.TOPAZ_Pre_opener_key >=1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.TOPAZ_Pre_opener_key >=1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            // Turned off only on the sending client, so the keyhole is spent once from here.
-            gameObject.GetComponent<BoxCollider>().enabled = false;
 
         }
     }
@@ -73,6 +71,8 @@ public class topaz_PreOpener_keyhole_1 : MonoBehaviour
        
         // Every client removes one key from its own static count.
         PlayerStats.TOPAZ_Pre_opener_key = PlayerStats.TOPAZ_Pre_opener_key - 1;
+        // Turned off on every client, so the keyhole is spent once.
+        gameObject.GetComponent<BoxCollider>().enabled = false;
 
         keyrender.enabled = true;
         audiosource.Play();

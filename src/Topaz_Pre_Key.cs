@@ -37,8 +37,11 @@ public class Topaz_Pre_Key : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // The string must match the [PunRPC] method name below; renaming either one breaks the
-        // call.
-        PV.RPC("TOPAZ_Pre_opener_key", RpcTarget.All);
+        // call. Only this client's own player sends it.
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("TOPAZ_Pre_opener_key", RpcTarget.All);
+        }
 
     }
 
@@ -99,10 +102,13 @@ public class Topaz_Pre_Key : MonoBehaviour
     public void pickup_logic_Topaz_Pre()
     {
 
-        // At 0 only icon 1 is reset; icons 2 and 3 keep their previous colours.
+        // At 0 all three icons are cleared, so a count that falls by more than one at once leaves
+        // no icon grey.
         if (PlayerStats.TOPAZ_Pre_opener_key == 0)
         {
             Topaz_Key_Ui_image1.color = new Color32(0, 0, 0, 255);
+            Topaz_Key_Ui_image2.color = new Color32(0, 0, 0, 255);
+            Topaz_Key_Ui_image3.color = new Color32(0, 0, 0, 255);
         }
         if (PlayerStats.TOPAZ_Pre_opener_key == 1)
         {

@@ -16,7 +16,7 @@ public class Two_Bullets : MonoBehaviourPunCallbacks
     }
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // Buffered so that clients joining later also receive the pickup call.
             PV.RPC("Bullet", RpcTarget.AllBuffered);

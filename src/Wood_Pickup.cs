@@ -23,10 +23,13 @@ public class Wood_Pickup : MonoBehaviour
     void OnTriggerEnter(Collider col)
     {
 
-        // RpcTarget.All includes the sender, so the pickup also runs locally.
-        PV.RPC("Wood_PickUp", RpcTarget.All);
-        GetComponent<AudioSource>().PlayOneShot(collectedSound, 1f);
-        audiosource.Play();
+        if (PlayerController.IsLocalPlayer(col))
+        {
+            // RpcTarget.All includes the sender, so the pickup also runs locally.
+            PV.RPC("Wood_PickUp", RpcTarget.All);
+            GetComponent<AudioSource>().PlayOneShot(collectedSound, 1f);
+            audiosource.Play();
+        }
     }
     /// <summary>
     /// Runs on every client, so each one swaps plank for support, disables the trigger and adds 180

@@ -5,7 +5,7 @@ using Photon.Pun;
 using TMPro;
 
 /// <summary>
-/// Keyhole that checks and spends the emerald key count and raises "A_Wall_Up" at 5.5 s.
+/// Keyhole that checks and spends the diamond key count and raises "A_Wall_Up" at 5.5 s.
 /// </summary>
 public class diamond_PreOpener_keyhole : MonoBehaviour
 {
@@ -44,23 +44,23 @@ public class diamond_PreOpener_keyhole : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // One or more emerald keys on this client sends the RPC, and the collider is then disabled
-        // so it is sent only once.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        // One or more diamond keys on this client sends the RPC when its own player enters, and
+        // the RPC disables the collider on every client so it is sent only once.
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.DIAMOND_Pre_opener_key >= 1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
     /// <summary>
-    /// Runs on every client and subtracts one from each client's emerald count.
+    /// Runs on every client and subtracts one from each client's diamond count.
     /// </summary>
     [PunRPC]
     public void keyhole()
     {
 
-        PlayerStats.EMERALD_Pre_opener_key -= 1;
+        PlayerStats.DIAMOND_Pre_opener_key -= 1;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

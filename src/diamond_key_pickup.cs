@@ -39,7 +39,10 @@ public class diamond_key_pickup : MonoBehaviour
     {
         // RpcTarget.All runs the pickup on every client, the sender included, so each client
         // applies it to its own PlayerStats count.
-        PV.RPC("diamond_key_picked", RpcTarget.All);    
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("diamond_key_picked", RpcTarget.All);    
+        }
     }
 
 

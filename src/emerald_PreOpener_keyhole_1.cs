@@ -44,12 +44,11 @@ public class emerald_PreOpener_keyhole_1 : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Only a count of one or more starts the sequence, and the collider is disabled right
-        // after the RPC is sent.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        // Only this client's own player with a count of one or more starts the sequence, and the
+        // RPC disables the collider on every client.
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
@@ -61,6 +60,7 @@ public class emerald_PreOpener_keyhole_1 : MonoBehaviour
     {
 
         PlayerStats.EMERALD_Pre_opener_key -= 1;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

@@ -36,7 +36,10 @@ public class emerald_key_pickup : MonoBehaviour
     {
         // With RpcTarget.All the pickup runs on every client, the sender included, and each client
         // updates its own copy of the count.
-        PV.RPC("emerald_key_picked", RpcTarget.All);    
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("emerald_key_picked", RpcTarget.All);    
+        }
     }
 
 

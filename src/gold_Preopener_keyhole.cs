@@ -5,7 +5,7 @@ using Photon.Pun;
 using TMPro;
 
 /// <summary>
-/// Keyhole that checks and spends the emerald key count and raises "A_Wall_Up" at 5.5 s.
+/// Keyhole that checks and spends the gold key count and raises "A_Wall_Up" at 5.5 s.
 /// </summary>
 public class gold_PreOpener_keyhole : MonoBehaviour
 {
@@ -44,22 +44,23 @@ public class gold_PreOpener_keyhole : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // A count of one or more sends the RPC once, and the local collider is then disabled.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        // This client's own player with a gold count of one or more sends the RPC once, which
+        // disables the collider on every client.
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.GOLD_Pre_opener_key >= 1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
     /// <summary>
-    /// Executed on every client, each of which decrements its emerald count.
+    /// Executed on every client, each of which decrements its gold count.
     /// </summary>
     [PunRPC]
     public void keyhole()
     {
 
-        PlayerStats.EMERALD_Pre_opener_key -= 1;
+        PlayerStats.GOLD_Pre_opener_key -= 1;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

@@ -36,7 +36,10 @@ public class gold_key_pickup : MonoBehaviour
     {
         // RpcTarget.All makes every client, the sender included, run the pickup against its own
         // PlayerStats.
-        PV.RPC("gold_key_picked", RpcTarget.All);    
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("gold_key_picked", RpcTarget.All);    
+        }
     }
 
 

@@ -53,11 +53,12 @@ public class rubin_door_key_opener : MonoBehaviour
     }
 
     /// <summary>
-    /// The timeline: 0 s key forward, 2.5 s cogs, 7.5 s push sound, 9 s door, 12 s key hidden and
-    /// spent.
+    /// The timeline: 0 s key forward and key spent, 2.5 s cogs, 7.5 s push sound, 9 s door, 12 s key
+    /// hidden.
     /// </summary>
     IEnumerator waiter()
     {
+        PlayerStats.RUBIN_key--;
 
         key_forward.SetBool("key_moving_forward", true);
         
@@ -84,9 +85,6 @@ public class rubin_door_key_opener : MonoBehaviour
         yield return new WaitForSeconds(3.0f);
         
         rubin_key.SetActive(false);
-        // The key count drops only after the full 12 second sequence, so during that time the
-        // count still shows the key.
-        PlayerStats.RUBIN_key--;
     }
 
 

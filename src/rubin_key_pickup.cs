@@ -36,7 +36,10 @@ public class rubin_key_pickup : MonoBehaviour
     {
         // Sending to RpcTarget.All runs the pickup on every client, the sender included; each
         // client changes its own count.
-        PV.RPC("rubin_key_picked", RpcTarget.All);    
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("rubin_key_picked", RpcTarget.All);    
+        }
     }
 
 

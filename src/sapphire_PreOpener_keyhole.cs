@@ -5,7 +5,7 @@ using Photon.Pun;
 using TMPro;
 
 /// <summary>
-/// Keyhole class that checks and spends the emerald key count, then raises "A_Wall_Up" at 5.5 s.
+/// Keyhole class that checks and spends the sapphire key count, then raises "A_Wall_Up" at 5.5 s.
 /// </summary>
 public class sapphire_PreOpener_keyhole : MonoBehaviour
 {
@@ -44,22 +44,22 @@ public class sapphire_PreOpener_keyhole : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // The check and the decrement use EMERALD_Pre_opener_key, and one or more is needed.
-        if (PlayerStats.EMERALD_Pre_opener_key >= 1)
+        // The check and the decrement use SAPPHIRE_Pre_opener_key, and one or more is needed.
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.SAPPHIRE_Pre_opener_key >= 1)
         {
             PV.RPC("keyhole", RpcTarget.All);
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
     /// <summary>
-    /// Runs on all clients, and each lowers its own emerald count by one.
+    /// Runs on all clients, and each lowers its own sapphire count by one.
     /// </summary>
     [PunRPC]
     public void keyhole()
     {
 
-        PlayerStats.EMERALD_Pre_opener_key -= 1;
+        PlayerStats.SAPPHIRE_Pre_opener_key -= 1;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

@@ -36,7 +36,10 @@ public class sapphire_key_pickup : MonoBehaviour
     {
         // RpcTarget.All means each client, the sender included, runs the pickup and updates its
         // own count.
-        PV.RPC("sapphire_key_picked", RpcTarget.All);    
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("sapphire_key_picked", RpcTarget.All);    
+        }
     }
 
 

@@ -50,14 +50,11 @@ public class topaz_PreOpener_keyhole_2 : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if (PlayerStats.TOPAZ_Pre_opener_key >= 1)
+        if (PlayerController.IsLocalPlayer(other) && PlayerStats.TOPAZ_Pre_opener_key >= 1)
         {
             // RpcTarget.All also runs keyhole on the sending client, so the sequence is not
             // started locally a second time here.
             PV.RPC("keyhole", RpcTarget.All);
-            // The collider is disabled after sending, so a second entry on this client cannot send
-            // the RPC again.
-            gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
@@ -69,6 +66,9 @@ public class topaz_PreOpener_keyhole_2 : MonoBehaviour
     {
 
         PlayerStats.TOPAZ_Pre_opener_key -= 1;
+        // The collider is disabled on every client, so a second entry on any client cannot send
+        // the RPC again.
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         keyrender.enabled = true;
         audiosource.Play();
 

@@ -36,7 +36,10 @@ public class topaz_key_pickup : MonoBehaviour
     {
         // With RpcTarget.All every client, the sender included, runs the pickup against its own
         // PlayerStats.
-        PV.RPC("topaz_key_picked", RpcTarget.All);    
+        if (PlayerController.IsLocalPlayer(other))
+        {
+            PV.RPC("topaz_key_picked", RpcTarget.All);    
+        }
     }
 
 

@@ -124,21 +124,42 @@ public class PreOpenerKeyTests : GemWorld
         Assert.Equal(3, Stat("EMERALD_Pre_opener_key"));
         Assert.Equal(Grey, third.color);
     }
+
+    [Fact]
+    public void AnotherClientsPlayerOrAnyOtherColliderTakesNoKeyOrMagicKeyHere()
+    {
+        List<MonoBehaviour> keys = null;
+        Host.Build(() => keys = typeof(PlayerStats).Assembly.GetTypes().Where(t => t.Name.EndsWith("_Pre_Key") || t.Name.EndsWith("_key_pickup"))
+            .Select(t => Make(t.Name, t.Name.EndsWith("Key") ? typeof(MeshCollider) : typeof(BoxCollider), typeof(MeshRenderer))).ToList());
+        PhotonNetwork.OfflineMode = true;
+        Host.Frame();
+        Collider remote = RemotePlayerCollider(), spider = Add<BoxCollider>(Obj("spider"));
+
+        foreach (MonoBehaviour key in keys)
+        {
+            Host.Enter(key.GetComponent<Collider>(), remote);
+            Host.Enter(key.GetComponent<Collider>(), spider);
+        }
+
+        Assert.Equal(12, keys.Count);
+        Assert.All(keys, key => Assert.True(On(key)));
+        Assert.All(typeof(PlayerStats).GetFields().Where(f => f.Name.EndsWith("_key")), f => Assert.Equal(0, f.GetValue(null)));
+    }
 }
 
 public class KeyholeTests : GemWorld
 {
     [Theory]
-    [InlineData("diamond_PreOpener_keyhole", "EMERALD", "anim3_Wall_anim", "A_Wall_Up")]
+    [InlineData("diamond_PreOpener_keyhole", "DIAMOND", "anim3_Wall_anim", "A_Wall_Up")]
     [InlineData("emerald_PreOpener_keyhole_1", "EMERALD", "anim3_Wall_anim", "A_Wall_Up")]
-    [InlineData("gold_PreOpener_keyhole", "EMERALD", "anim3_Wall_anim", "A_Wall_Up")]
+    [InlineData("gold_PreOpener_keyhole", "GOLD", "anim3_Wall_anim", "A_Wall_Up")]
     [InlineData("rubin_PreOpener_keyhole_1", "RUBIN", "anim3", "1_zone_rotating_Wall")]
     [InlineData("rubin_PreOpener_keyhole_2", "RUBIN", "anim3", "A_Wall_Up")]
     [InlineData("rubin_PreOpener_keyhole_3", "RUBIN", "anim4", "A_Wall_Down_10y")]
     [InlineData("rubin_PreOpener_keyhole_4", "EMERALD", null, null)]
     [InlineData("rubin_PreOpener_keyhole_5", "EMERALD", null, null)]
     [InlineData("rubin_PreOpener_keyhole_6", "EMERALD", null, null)]
-    [InlineData("sapphire_PreOpener_keyhole", "EMERALD", "anim3_Wall_anim", "A_Wall_Up")]
+    [InlineData("sapphire_PreOpener_keyhole", "SAPPHIRE", "anim3_Wall_anim", "A_Wall_Up")]
     [InlineData("topaz_PreOpener_keyhole_1", "TOPAZ", "anim3_Wall_anim", "A_Wall_Down")]
     [InlineData("topaz_PreOpener_keyhole_2", "TOPAZ", "anim3_Wall_anim", "A_Wall_Down_10y")]
     public void AKeyholeSpendsAPreKeyTurnsItAndMovesTheWallAtFiveAndAHalfSeconds(string type, string gem, string wall, string wallBool)
@@ -161,6 +182,8 @@ public class KeyholeTests : GemWorld
         Assert.False(key.enabled);
 
         Stat(count, 2);
+        Host.Enter(keyhole.GetComponent<Collider>(), RemotePlayerCollider());
+        Assert.Equal(2, Stat(count));
         Touch(keyhole);
         Assert.Equal(1, Stat(count));
         Assert.True(key.enabled && !On(keyhole));
@@ -176,7 +199,21 @@ public class KeyholeTests : GemWorld
     }
 
     [Fact]
-    public void TheFirstTopazKeyholeIgnoresAnEntryWhereItsViewBelongsToAnotherPlayer()
+    public void TheKeyholeCallFromAnotherClientTurnsTheColliderOffHereToo()
+    {
+        List<MonoBehaviour> keyholes = null;
+        Host.Build(() => keyholes = typeof(PlayerStats).Assembly.GetTypes().Where(t => t.Name.Contains("PreOpener_keyhole")).Select(t => Make(t.Name, typeof(BoxCollider))).ToList());
+        PhotonNetwork.OfflineMode = true;
+        Host.Frame();
+
+        keyholes.ForEach(k => k.GetComponent<PhotonView>().RPC("keyhole", RpcTarget.All));
+
+        Assert.Equal(12, keyholes.Count);
+        Assert.DoesNotContain(keyholes, On);
+    }
+
+    [Fact]
+    public void TheFirstTopazKeyholeOpensForThisClientsPlayerWhereItsViewBelongsToAnotherPlayer()
     {
         MonoBehaviour keyhole = null;
         Host.Build(() =>
@@ -192,9 +229,9 @@ public class KeyholeTests : GemWorld
 
         Touch(keyhole);
 
-        Assert.Equal(1, Stat("TOPAZ_Pre_opener_key"));
-        Assert.True(On(keyhole));
-        Assert.False(Get<MeshRenderer>(keyhole, "keyrender").enabled);
+        Assert.Equal(0, Stat("TOPAZ_Pre_opener_key"));
+        Assert.False(On(keyhole));
+        Assert.True(Get<MeshRenderer>(keyhole, "keyrender").enabled);
     }
 }
 

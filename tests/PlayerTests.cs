@@ -476,6 +476,7 @@ public class AmmoPickupTests : World
         Host.Frame();
 
         Host.Enter(trigger, Add<BoxCollider>(Obj("crate")));
+        Host.Enter(trigger, RemotePlayerCollider());
         Assert.True(trigger.enabled);
         Host.Enter(trigger, PlayerCollider());
 
@@ -486,6 +487,22 @@ public class AmmoPickupTests : World
         Assert.True(box);
         Host.Run(0.04f);
         Assert.False(box);
+    }
+
+    [Fact]
+    public void TheBulletGoesToThisClientsPlayerWhereTheAmmoBelongsToAnotherPlayer()
+    {
+        var box = Obj("ammo");
+        var trigger = Add<BoxCollider>(box);
+        Add<PhotonView>(box);
+        Wire(box.AddComponent<One_Bullet>());
+        Host.Frame();
+        RemotePlayerCollider();
+        box.GetComponent<PhotonView>().TransferOwnership(Host.AddPlayer("Cy"));
+
+        Host.Enter(trigger, PlayerCollider());
+
+        Assert.Equal(1, PlayerController.Pistol_Ammo);
     }
 }
 

@@ -90,7 +90,7 @@ public class TimeBonusRuleTests : World
     }
 
     [Fact]
-    public void WhateverTouchesTheWoodPlankSetsItAsASupportAndTheTimeExtendedTextShowsForThreeSeconds()
+    public void OnlyThisClientsPlayerSetsTheWoodPlankAsASupportAndTheTimeExtendedTextShowsForThreeSeconds()
     {
         Wood_Pickup wood = null;
         Collider spider = null;
@@ -105,6 +105,10 @@ public class TimeBonusRuleTests : World
         Host.Frame();
 
         Host.Enter(wood.GetComponent<BoxCollider>(), spider);
+        Host.Enter(wood.GetComponent<BoxCollider>(), RemotePlayerCollider());
+        Assert.True(wood.wooden_plank.activeSelf);
+        Assert.Equal(1200f, PlayerStats.secondsLeft1);
+        Host.Enter(wood.GetComponent<BoxCollider>(), PlayerCollider());
 
         Assert.False(wood.wooden_plank.activeSelf);
         Assert.True(wood.wooden_establishment.activeSelf);
