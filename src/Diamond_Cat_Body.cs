@@ -59,7 +59,7 @@ public class Diamond_Cat_Body : MonoBehaviourPunCallbacks
     void OnTriggerEnter(Collider col)
     {
 
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // AllBuffered also runs the RPC locally, and it is replayed once per touch for late
             // joiners.
@@ -72,9 +72,6 @@ public class Diamond_Cat_Body : MonoBehaviourPunCallbacks
     [PunRPC]
     void Diamond_Cat_body()
     {
-        // Only the view's owner reacts, so the message, sound and display change happen on one
-        // client.
-        if (PV.IsMine)
         {
             if (diamond_cat_body_collided)
             {

@@ -62,8 +62,8 @@ public class Diamond_Cat_Head : MonoBehaviourPunCallbacks
 
     void Update()
     {
-         // This runs every frame while all three are set. UpdateStopper only turns true after
-         // waiter3's 0.5 s wait, so several copies of waiter3 start during that half second.
+         // This runs every frame while all three are set. waiter3 sets UpdateStopper as it starts,
+         // so it starts once.
          if(diamond_cat_head_collided && Diamond_Cat_Body.diamond_cat_body_collided && Diamond_Cat_Podium.diamond_cat_podium_collided && !UpdateStopper)
         {
             StartCoroutine(waiter3());
@@ -73,7 +73,7 @@ public class Diamond_Cat_Head : MonoBehaviourPunCallbacks
     void OnTriggerEnter(Collider col)
     {
 
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             PV.RPC("Diamond_Cat_head", RpcTarget.AllBuffered);
 
@@ -84,8 +84,6 @@ public class Diamond_Cat_Head : MonoBehaviourPunCallbacks
     [PunRPC]
     void Diamond_Cat_head()
     {
-        // Only the owning client marks the piece and changes the shared display.
-        if (PV.IsMine)
         {
             if (diamond_cat_head_collided)
             {
@@ -154,6 +152,7 @@ public class Diamond_Cat_Head : MonoBehaviourPunCallbacks
     IEnumerator waiter3()
     {
 
+        UpdateStopper = true;
         big_Gui_Pieces.enabled = true;
         small_Gui_Pieces.enabled = false;
         ParticleSys_Full_cat.Stop();
@@ -165,10 +164,9 @@ public class Diamond_Cat_Head : MonoBehaviourPunCallbacks
 
         textmeshPro.SetText("YOU HAVE THE DIAMOND CAT!"
        );
-        // The count and the stopper are set only after this wait.
+        // The count is set only after this wait.
         yield return new WaitForSeconds(0.5f);
         FULL_DIAMOND_CAT_COLLECTED = 1;
-        UpdateStopper = true;
         ParticleSys_Full_cat.Stop();
        
 

@@ -59,7 +59,7 @@ public class Diamond_Cat_Podium : MonoBehaviourPunCallbacks
     void OnTriggerEnter(Collider col)
     {
 
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // A buffered RPC to all clients, replayed to players who join later.
             PV.RPC("Diamond_Cat_podium", RpcTarget.AllBuffered);
@@ -71,8 +71,6 @@ public class Diamond_Cat_Podium : MonoBehaviourPunCallbacks
     [PunRPC]
     void Diamond_Cat_podium()
     {
-        // The sound, message and image only change on the owner's client.
-        if (PV.IsMine)
         {
             if (diamond_cat_podium_collided)
             {

@@ -58,10 +58,9 @@ public class Emerald_Cat_Body : MonoBehaviourPunCallbacks
     {       
       
 
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
-            // AllBuffered replays this to players who join later. The IsMine check still limits
-            // the effect to the owner.
+            // AllBuffered replays this to players who join later.
             PV.RPC("Emerald_Cat_body", RpcTarget.AllBuffered); 
 
 
@@ -73,7 +72,6 @@ public class Emerald_Cat_Body : MonoBehaviourPunCallbacks
     [PunRPC]
     void Emerald_Cat_body()
     {
-        if (PV.IsMine)
         {
          
 

@@ -42,8 +42,7 @@ public class Emerald_Cat_Head : MonoBehaviourPunCallbacks
     public static bool emerald_cat_body_collided;
     public static bool emerald_cat_podium_collided;
     /// <summary>
-    /// Becomes true only after waiter3's half-second wait. From then on, Update stops starting the
-    /// reveal.
+    /// Becomes true as waiter3 starts. From then on, Update stops starting the reveal.
     /// </summary>
     public static bool UpdateStopper;
 
@@ -86,7 +85,7 @@ public class Emerald_Cat_Head : MonoBehaviourPunCallbacks
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // AllBuffered runs the RPC on every client in the room, and players who join later
             // also receive it.
@@ -99,9 +98,6 @@ public class Emerald_Cat_Head : MonoBehaviourPunCallbacks
     [PunRPC]
     void Emerald_Cat_head()
     {
-        // Only the owner of this PhotonView plays the sound, text and icon. Other clients do
-        // nothing.
-        if (PV.IsMine)
         {
             // This check has to come before the flag is set below. If the order were swapped, the
             // first pickup would also show the "already have" message.
@@ -159,6 +155,7 @@ public class Emerald_Cat_Head : MonoBehaviourPunCallbacks
 
     IEnumerator waiter3()
     {
+        UpdateStopper = true;
         big_Gui_Pieces.enabled = true;
         small_Gui_Pieces.enabled = false;
 
@@ -178,7 +175,6 @@ public class Emerald_Cat_Head : MonoBehaviourPunCallbacks
 
         Emerald_Cat_Head.FULL_EMERALD_CAT_COLLECTED = 1;
 
-        UpdateStopper = true;
 
         ParticleSys_Full_cat.Stop();
 

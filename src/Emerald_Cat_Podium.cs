@@ -49,7 +49,7 @@ public class Emerald_Cat_Podium : MonoBehaviourPunCallbacks
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // Buffered, so players who join later also replay this pickup.
             PV.RPC("Emerald_Cat_podium", RpcTarget.AllBuffered);
@@ -61,8 +61,6 @@ public class Emerald_Cat_Podium : MonoBehaviourPunCallbacks
     [PunRPC]
     void Emerald_Cat_podium()
     {
-        // Only the PhotonView owner reacts. Other clients just receive the call.
-        if (PV.IsMine)
         {
             // Checked before the flag is set below, so the first pickup goes to the second branch
             // only.

@@ -48,7 +48,7 @@ public class Gold_Cat_Body : MonoBehaviourPunCallbacks
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // Buffered, so players who join later receive this pickup as well.
             PV.RPC("Gold_Cat_body", RpcTarget.AllBuffered);
@@ -60,8 +60,6 @@ public class Gold_Cat_Body : MonoBehaviourPunCallbacks
     [PunRPC]
     void Gold_Cat_body()
     {
-        // Only the owning client plays the sound, text and icon.
-        if (PV.IsMine)
         {
             // Tested before the flag is set below. Swapping the order would show "already have" on
             // the first pickup.

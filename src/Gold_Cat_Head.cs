@@ -41,7 +41,7 @@ public class Gold_Cat_Head : MonoBehaviourPunCallbacks
     public static bool gold_cat_body_collided;
     public static bool gold_cat_podium_collided;
     /// <summary>
-    /// Stays false until waiter3's half-second wait has ended.
+    /// Stays false until waiter3 starts.
     /// </summary>
     public static bool UpdateStopper;
 
@@ -82,7 +82,7 @@ public class Gold_Cat_Head : MonoBehaviourPunCallbacks
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // AllBuffered also replays this pickup to players who join later.
             PV.RPC("Gold_Cat_head", RpcTarget.AllBuffered);
@@ -94,8 +94,6 @@ public class Gold_Cat_Head : MonoBehaviourPunCallbacks
     [PunRPC]
     void Gold_Cat_head()
     {
-        // Only the PhotonView owner shows the feedback.
-        if (PV.IsMine)
         {
             // Must be checked before the flag is set below, so a first pickup shows only "found".
             if (gold_cat_head_collided == true)
@@ -150,6 +148,7 @@ public class Gold_Cat_Head : MonoBehaviourPunCallbacks
 
     IEnumerator waiter3()
     {
+        UpdateStopper = true;
         big_Gui_Pieces.enabled = true;
         small_Gui_Pieces.enabled = false;
 
@@ -169,7 +168,6 @@ public class Gold_Cat_Head : MonoBehaviourPunCallbacks
 
         Gold_Cat_Head.FULL_GOLD_CAT_COLLECTED = 1;
 
-        UpdateStopper = true;
 
         ParticleSys_Full_cat.Stop();
 

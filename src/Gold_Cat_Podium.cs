@@ -48,7 +48,7 @@ public class Gold_Cat_Podium : MonoBehaviourPunCallbacks
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // Buffered, so late joiners replay this pickup too.
             PV.RPC("Gold_Cat_podium", RpcTarget.AllBuffered);
@@ -60,8 +60,6 @@ public class Gold_Cat_Podium : MonoBehaviourPunCallbacks
     [PunRPC]
     void Gold_Cat_podium()
     {
-        // Only the owner of this PhotonView reacts with sound, text and icon.
-        if (PV.IsMine)
         {
             // Checked before the flag is set below, so the first pickup does not show "already
             // have".

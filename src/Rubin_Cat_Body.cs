@@ -58,10 +58,9 @@ public class Rubin_Cat_Body : MonoBehaviourPunCallbacks
     {       
       
 
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
-            // AllBuffered means the server replays this call to players who join later. On those
-            // clients the IsMine check still decides whether anything happens.
+            // AllBuffered means the server replays this call to players who join later.
             PV.RPC("Rubin_Cat_body", RpcTarget.AllBuffered); 
 
 
@@ -73,7 +72,6 @@ public class Rubin_Cat_Body : MonoBehaviourPunCallbacks
     [PunRPC]
     void Rubin_Cat_body()
     {
-        if (PV.IsMine)
         {
          
 

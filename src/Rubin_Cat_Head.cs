@@ -81,8 +81,7 @@ public class Rubin_Cat_Head : MonoBehaviourPunCallbacks
             if (UpdateStopper == false)
 
             {
-                // This starts again every frame until waiter3 sets UpdateStopper after 0.5
-                // seconds.
+                // waiter3 sets UpdateStopper as it starts, so this starts it once.
                 StartCoroutine(waiter3());
 
 
@@ -106,7 +105,7 @@ public class Rubin_Cat_Head : MonoBehaviourPunCallbacks
     {
       
 
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // The call is buffered, so late joiners receive it as well.
             PV.RPC("Rubin_Cat_head", RpcTarget.AllBuffered); 
@@ -120,9 +119,8 @@ public class Rubin_Cat_Head : MonoBehaviourPunCallbacks
     [PunRPC]
     void Rubin_Cat_head()
     {
-        if (PV.IsMine)
         {
-            // Any running full-cat effect stops on every head touch by the owner, found or repeat.
+            // Any running full-cat effect stops on every head touch, found or repeat.
             ParticleSys_Full_cat.Stop();
 
             // This check must precede the next one, or a first find would also show the repeat
@@ -218,6 +216,7 @@ public class Rubin_Cat_Head : MonoBehaviourPunCallbacks
     {
       
             
+        UpdateStopper = true;
             big_Gui_Pieces.enabled = true;
             small_Gui_Pieces.enabled = false;
 
@@ -234,11 +233,9 @@ public class Rubin_Cat_Head : MonoBehaviourPunCallbacks
 
        
         yield return new WaitForSeconds(0.5f);
-        // The collected counter and the stopper are set after the wait, so both change in the same
-        // frame.
+        // The collected counter is set after the wait.
         FULL_RUBIN_CAT_COLLECTED = 1;
 
-        UpdateStopper = true;
         ParticleSys_Full_cat.Stop();
 
 

@@ -57,10 +57,9 @@ public class Rubin_Cat_Podium : MonoBehaviourPunCallbacks
       
         
 
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
-            // The call is buffered so late joiners receive it, and only the owning client acts on
-            // it.
+            // The call is buffered so late joiners receive it.
             PV.RPC("Rubin_Cat_podium", RpcTarget.AllBuffered); 
 
 
@@ -72,7 +71,6 @@ public class Rubin_Cat_Podium : MonoBehaviourPunCallbacks
     [PunRPC]
     void Rubin_Cat_podium()
     {
-        if (PV.IsMine)
         {
 
             // The ifs are ordered so a first find does not also show the repeat message.

@@ -48,7 +48,7 @@ public class Sapphire_Cat_Body : MonoBehaviourPunCallbacks
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // AllBuffered also delivers this pickup to clients that join later.
             PV.RPC("Sapphire_Cat_body", RpcTarget.AllBuffered);
@@ -60,8 +60,6 @@ public class Sapphire_Cat_Body : MonoBehaviourPunCallbacks
     [PunRPC]
     void Sapphire_Cat_body()
     {
-        // Effects play only on the client that owns this PhotonView.
-        if (PV.IsMine)
         {
             // This must come before the flag is set. Otherwise a first pickup would show both
             // messages.

@@ -41,8 +41,7 @@ public class Sapphire_Cat_Head : MonoBehaviourPunCallbacks
     public static bool sapphire_cat_body_collided;
     public static bool sapphire_cat_podium_collided;
     /// <summary>
-    /// Stays false until half a second into waiter3, so Update keeps matching the condition until
-    /// then.
+    /// Set as waiter3 starts, so Update starts waiter3 once.
     /// </summary>
     public static bool UpdateStopper;
 
@@ -83,7 +82,7 @@ public class Sapphire_Cat_Head : MonoBehaviourPunCallbacks
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // Buffered RPC, so late joiners replay this pickup too.
             PV.RPC("Sapphire_Cat_head", RpcTarget.AllBuffered);
@@ -95,8 +94,6 @@ public class Sapphire_Cat_Head : MonoBehaviourPunCallbacks
     [PunRPC]
     void Sapphire_Cat_head()
     {
-        // Only the PhotonView owner shows the feedback.
-        if (PV.IsMine)
         {
             // Must be tested before the flag is set below, so a first pickup does not also show
             // "already have".
@@ -152,6 +149,7 @@ public class Sapphire_Cat_Head : MonoBehaviourPunCallbacks
 
     IEnumerator waiter3()
     {
+        UpdateStopper = true;
         big_Gui_Pieces.enabled = true;
         small_Gui_Pieces.enabled = false;
 
@@ -171,7 +169,6 @@ public class Sapphire_Cat_Head : MonoBehaviourPunCallbacks
 
         Sapphire_Cat_Head.FULL_SAPPHIRE_CAT_COLLECTED = 1;
 
-        UpdateStopper = true;
 
         ParticleSys_Full_cat.Stop();
 

@@ -47,7 +47,7 @@ public class Sapphire_Cat_Podium : MonoBehaviourPunCallbacks
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // AllBuffered sends this to all current players and to any that join later.
             PV.RPC("Sapphire_Cat_podium", RpcTarget.AllBuffered);
@@ -59,8 +59,6 @@ public class Sapphire_Cat_Podium : MonoBehaviourPunCallbacks
     [PunRPC]
     void Sapphire_Cat_podium()
     {
-        // Only the owner of this PhotonView plays the feedback.
-        if (PV.IsMine)
         {
             // Checked before the flag is set, so the first pickup takes only the second branch.
             if (sapphire_cat_podium_collided == true)

@@ -65,7 +65,7 @@ public class Topaz_Cat_Body : MonoBehaviourPunCallbacks
     {       
       
 
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // RpcTarget.All runs the RPC on every client in the room, including this one. It is
             // not buffered, so players who join later never receive it.
@@ -80,9 +80,6 @@ public class Topaz_Cat_Body : MonoBehaviourPunCallbacks
     [PunRPC]
     void Topaz_Cat_body()
     {
-        // Only the client that owns this view reacts. Other clients receive the RPC and do
-        // nothing.
-        if (PV.IsMine)
         {
          
 

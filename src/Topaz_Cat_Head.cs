@@ -88,8 +88,7 @@ public class Topaz_Cat_Head : MonoBehaviourPunCallbacks
 
         {
 
-            // UpdateStopper becomes true only at the end of waiter3, after its 0.5 second wait.
-            // Until then every frame that passes this check starts waiter3 again.
+            // UpdateStopper becomes true as waiter3 starts, so this runs once.
             if (UpdateStopper == false)
 
             {
@@ -117,7 +116,7 @@ public class Topaz_Cat_Head : MonoBehaviourPunCallbacks
     {
       
 
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
             // This is not buffered, so late joiners never receive the head pickup.
             PV.RPC("Topaz_Cat_head", RpcTarget.All); 
@@ -131,7 +130,6 @@ public class Topaz_Cat_Head : MonoBehaviourPunCallbacks
     [PunRPC]
     void Topaz_Cat_head()
     {
-        if (PV.IsMine)
         {
          
 
@@ -245,6 +243,7 @@ public class Topaz_Cat_Head : MonoBehaviourPunCallbacks
     {
       
             
+        UpdateStopper = true;
             big_Gui_Pieces.enabled = true;
             small_Gui_Pieces.enabled = false;
 
@@ -266,9 +265,7 @@ public class Topaz_Cat_Head : MonoBehaviourPunCallbacks
         yield return new WaitForSeconds(0.5f);
 
 
-        // The effect runs for 0.5 seconds. The static stopper then blocks any further starts from
-        // Update.
-        UpdateStopper = true;
+        // The effect runs for 0.5 seconds.
         ParticleSys_Full_cat.Stop();
 
 

@@ -57,9 +57,9 @@ public class Topaz_Cat_Podium : MonoBehaviourPunCallbacks
       
         
 
-        if (col.CompareTag("Player"))
+        if (PlayerController.IsLocalPlayer(col))
         {
-            // This is sent unbuffered to all clients, and only the owner's instance acts on it.
+            // This is sent unbuffered to all clients.
             PV.RPC("Topaz_Cat_podium", RpcTarget.All); 
 
 
@@ -71,7 +71,6 @@ public class Topaz_Cat_Podium : MonoBehaviourPunCallbacks
     [PunRPC]
     void Topaz_Cat_podium()
     {
-        if (PV.IsMine)
         {
             
 

@@ -367,7 +367,9 @@ public class CatTests : GemWorld
         Assert.Equal(Clear, Get<Image>(head, "HEAD").color);
         Assert.True(Get<Image>(head, "big_Gui_Pieces").enabled);
         Assert.Equal(gem == "Topaz" ? 1 : 0, Full());
-        Host.Run(0.5f);
+        Host.Run(0.2f);
+        Assert.Single(Engine.routines, r => r.owner == head && r.body.ToString().Contains("waiter3"));
+        Host.Run(0.3f);
         Assert.Equal(1, Full());
         Touch(end);
         Assert.True(cat.enabled);
@@ -382,8 +384,40 @@ public class CatTests : GemWorld
         NoErrors();
     }
 
+    [Theory]
+    [InlineData("Diamond")]
+    [InlineData("Emerald")]
+    [InlineData("Gold")]
+    [InlineData("Rubin")]
+    [InlineData("Sapphire")]
+    [InlineData("Topaz")]
+    public void AnotherClientsPlayerSendsNothingAndThisClientsPlayerGetsEachPieceWhoseViewAnotherOwns(string gem)
+    {
+        string[] parts = { "Head", "Body", "Podium" };
+        MonoBehaviour[] pieces = null;
+        Host.Build(() =>
+        {
+            pieces = parts.Select(p => Piece(gem + "_Cat_" + p)).ToArray();
+            player = PlayerCollider();
+        });
+        Host.Frame();
+        Collider bo = RemotePlayerCollider();
+        for (int i = 0; i < 3; i++)
+        {
+            bool Found() => (bool)Static(gem + "_Cat_" + parts[i], gem.ToLower() + "_cat_" + parts[i].ToLower() + "_collided");
+            pieces[i].GetComponent<PhotonView>().TransferOwnership(bo.GetComponent<PhotonView>().Owner);
+            Host.Enter(pieces[i].GetComponent<Collider>(), bo);
+            Assert.False(Found());
+            Touch(pieces[i]);
+            Assert.True(Found());
+            Assert.Single(pieces[i].GetComponent<AudioSource>().oneShots);
+            Assert.Equal(White, Get<Image>(pieces[i], parts[i].ToUpper()).color);
+        }
+        NoErrors();
+    }
+
     [Fact]
-    public void PiecesAndTheEndAnimationIgnoreOthersAndAPieceIgnoresAViewOfAnotherPlayer()
+    public void PiecesAndTheEndAnimationIgnoreOthers()
     {
         Diamond_Cat_Head head = null;
         Diamond_Key_End_Anim end = null;
@@ -400,9 +434,6 @@ public class CatTests : GemWorld
         Host.Frame();
 
         Host.Enter(head.ThisCollider, spider);
-        PhotonNetwork.CreateRoom("room");
-        head.GetComponent<PhotonView>().TransferOwnership(Host.AddPlayer("other"));
-        Touch(head);
         Diamond_Cat_Head.FULL_DIAMOND_CAT_COLLECTED = 1;
         Host.Enter(end.GetComponent<Collider>(), spider);
 
