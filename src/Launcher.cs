@@ -184,8 +184,9 @@ public class Launcher : MonoBehaviourPunCallbacks
 
     public void JoinRoom(RoomInfo info)
     {
-        PhotonNetwork.JoinRoom(info.Name);
+        // The loading menu opens first, so a failed join can replace it with the error menu.
         MenuManager.Instance.OpenMenu("loading");
+        PhotonNetwork.JoinRoom(info.Name);
         Debug.Log("JoinRoom");
     }
 
@@ -193,6 +194,8 @@ public class Launcher : MonoBehaviourPunCallbacks
     public override void OnJoinRoomFailed(short returnCode, string message)
     {
         base.OnJoinRoomFailed(returnCode, message);
+        errorText.text = "Room Joining Failed:" + message;
+        MenuManager.Instance.OpenMenu("error");
         Debug.Log("OnJoinRoomFailed");
 
 
@@ -217,11 +220,11 @@ public class Launcher : MonoBehaviourPunCallbacks
 
 
     {
-        // The list is rebuilt from roomList on each update. Rooms flagged RemovedFromList are
-        // skipped.
+        // roomList holds only the rooms that changed: their old items are replaced, and rooms
+        // flagged RemovedFromList are dropped. The other items stay.
         foreach (Transform trans in roomListContent)
         {
-            Destroy(trans.gameObject);
+            if (roomList.Any(r => r.Name == trans.GetComponent<RoomListItem>().info.Name)) Destroy(trans.gameObject);
         }
 
 

@@ -306,7 +306,7 @@ public class RoomTests : MenuWorld
     }
 
     [Fact]
-    public void ClickingARoomWhileInOneLogsTheFailureAndStillOpensLoading()
+    public void ClickingARoomWhileInOneOpensTheJoinError()
     {
         launcher.CreateRoom();
         launcher.OnRoomListUpdate(new List<RoomInfo> { new RoomInfo("Crypt", false) });
@@ -315,21 +315,27 @@ public class RoomTests : MenuWorld
 
         Assert.NotEqual("Crypt", PhotonNetwork.roomName);
         Assert.Contains("OnJoinRoomFailed", Host.Log);
-        Assert.True(loading.open);
+        Assert.True(error.open);
+        Assert.False(loading.open);
+        Assert.StartsWith("Room Joining Failed:Operation not allowed", errorText.text);
     }
 
     [Fact]
-    public void ARoomListUpdateReplacesTheItemsAndSkipsRemovedRooms()
+    public void ARoomListUpdateReplacesOnlyTheRoomsItNamesAndDropsRemovedRooms()
     {
         launcher.OnRoomListUpdate(new List<RoomInfo> { new RoomInfo("A", false), new RoomInfo("B", true), new RoomInfo("C", false) });
         Host.Frame();
         Assert.Equal(new[] { "A", "C" }, Texts(rooms));
 
-        launcher.OnRoomListUpdate(new List<RoomInfo> { new RoomInfo("D", false) });
+        launcher.OnRoomListUpdate(new List<RoomInfo> { new RoomInfo("C", false), new RoomInfo("D", false) });
+        Host.Frame();
+        Assert.Equal(new[] { "A", "C", "D" }, Texts(rooms));
+
+        launcher.OnRoomListUpdate(new List<RoomInfo> { new RoomInfo("A", true) });
         Host.Frame();
 
-        Assert.Equal(new[] { "D" }, Texts(rooms));
-        Assert.Equal("D", rooms.GetComponentInChildren<RoomListItem>().info.Name);
+        Assert.Equal(new[] { "C", "D" }, Texts(rooms));
+        Assert.Equal("C", rooms.GetComponentInChildren<RoomListItem>().info.Name);
     }
 
     [Fact]
