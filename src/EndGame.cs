@@ -53,7 +53,7 @@ public class EndGame : MonoBehaviourPunCallbacks
     {
         countdown_bep_enabler = false;
         end_game_counter.SetActive(true);
-        Base_counter_display.SetActive(false);
+        Base_counter_display.SetActive(true);
 
 
         _enabler = true;
@@ -144,12 +144,11 @@ public class EndGame : MonoBehaviourPunCallbacks
         Debug.Log(Base_counter_display + " ...?");
         yield return new WaitForSeconds(1f);
         secondsLeft--;
-        // Values from 10 to 100 match neither branch and leave the previous label text.
         if (secondsLeft < 10)
         {
             end_game_counter.GetComponent<TextMeshProUGUI>().text = "00:0" + secondsLeft.ToString();
         }
-        else if (secondsLeft > 100)
+        else
         {
             end_game_counter.GetComponent<TextMeshProUGUI>().text = "00:" + secondsLeft.ToString();
         }
@@ -168,11 +167,10 @@ public class EndGame : MonoBehaviourPunCallbacks
             end_counter_text.color = new Color32(0, 0, 0, 0);
             countdown_bep.PlayOneShot(audioclip1);
             anim.SetBool("EndZone_Up", true);
+            // Only the tick that reached zero loads the score scene, 17 seconds later.
+            yield return new WaitForSeconds(17f);
+            SceneManager.LoadScene("ScoreMenu_SinglePlayer");
         }
-        // Each tick that reaches this line waits 17 seconds and then loads the score scene,
-        // whether or not the count reached zero.
-        yield return new WaitForSeconds(17f);
-        SceneManager.LoadScene("ScoreMenu_SinglePlayer");
     }
     private void CountDown_Beeper()
     {
@@ -200,8 +198,8 @@ public class EndGame : MonoBehaviourPunCallbacks
         StartCoroutine(TimerTake_2());
     }
     /// <summary>
-    /// Alternate tick path that also sets takingAway and loads the score scene after the same
-    /// 17-second wait.
+    /// Alternate tick path that also sets takingAway and, at zero, loads the score scene after the
+    /// same 17-second wait.
     /// </summary>
     IEnumerator TimerTake_2()
     {
@@ -214,7 +212,7 @@ public class EndGame : MonoBehaviourPunCallbacks
             end_game_counter.GetComponent<TextMeshProUGUI>().text = "00:0" + secondsLeft.ToString();
             Debug.Log("this?-1");
         }
-        else if (secondsLeft > 100)
+        else
         {
             end_game_counter.GetComponent<TextMeshProUGUI>().text = "00:" + secondsLeft.ToString();
         }
@@ -227,8 +225,8 @@ public class EndGame : MonoBehaviourPunCallbacks
             end_counter_text.color = new Color32(255, 255, 255, 0);
             countdown_bep.PlayOneShot(audioclip1);
             anim.SetBool("EndZone_Up", true);
+            yield return new WaitForSeconds(17f);
+            SceneManager.LoadScene("ScoreMenu_SinglePlayer");
         }
-        yield return new WaitForSeconds(17f);
-        SceneManager.LoadScene("ScoreMenu_SinglePlayer");
     }
 }

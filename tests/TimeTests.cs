@@ -170,6 +170,7 @@ public class ClockTests : World
         EndGame.secondsLeft1 = 1000;
         BuildEndGame();
         Assert.Equal(1200f - 0.02f, EndGame.secondsLeft1, 3);
+        Assert.True(end.base_counter_text.gameObject.activeSelf);
 
         Host.Run(0.5f);
         Assert.Equal("19:59", end.base_counter_text.text);
@@ -180,6 +181,7 @@ public class ClockTests : World
         Host.Frame();
 
         Assert.True(end.greyFade_in.GetBool("Times_Up_Grey_fade_in"));
+        Assert.False(end.base_counter_text.gameObject.activeSelf);
         Assert.Equal(0f, end.base_counter_text.color.a);
         Assert.True(end.end_game_counter.activeSelf);
         Assert.True(end.countdown_bep.isPlaying);
@@ -205,11 +207,21 @@ public class ClockTests : World
         Assert.False(end.end_game_counter.activeSelf);
         Assert.True(end.anim.GetBool("EndZone_Up"));
         Assert.Equal(new[] { end.audioclip1 }, end.countdown_bep.oneShots);
-        Host.Run(6.6f);
+        Host.Run(16.8f);
         Assert.NotEqual("ScoreMenu_SinglePlayer", SceneManager.active.name);
         Host.Run(0.2f);
         Assert.Equal("ScoreMenu_SinglePlayer", SceneManager.active.name);
         NoErrors();
+    }
+
+    [Fact]
+    public void TheEndCounterShowsTwoDigitSeconds()
+    {
+        BuildEndGame();
+        end.secondsLeft = 25;
+        Host.Enter(end.GetComponent<BoxCollider>(), player);
+        Host.Run(1.1f);
+        Assert.Equal("00:24", end.end_counter_text.text);
     }
 
     [Fact]
