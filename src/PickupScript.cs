@@ -45,9 +45,9 @@ public class PickupScript : MonoBehaviour
             // default.
             if (Physics.Raycast(transform.position, transform.forward, out hit, distance))
             {
-                // The static collider flag alone passes this test; it is cleared once used for a
-                // pickup.
-                if (hit.transform.tag == "Pickable" || hit.transform.tag == "Pistol" || PIstolPIckupWithCollider.PickedUpByCollider == true)
+                // The static collider flag passes this test only for the object carrying that
+                // collider script; it is cleared once used for a pickup.
+                if (hit.transform.tag == "Pickable" || hit.transform.tag == "Pistol" || PIstolPIckupWithCollider.PickedUpByCollider == true && hit.transform.GetComponent<PIstolPIckupWithCollider>() != null)
                     {
                         wp = hit.transform.gameObject;
                         PIstolPIckupWithCollider.PickedUpByCollider = false;

@@ -28,8 +28,7 @@ public class PistolSoundEffects : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Runs every frame while the shared flag is set, so a new sound coroutine can start each
-        // frame until the flag is cleared.
+        // The sound coroutine clears the shared flag as it starts, so each shot plays one sound.
         if (PlayerController.isShooting == true){
             PistolShooting();
         }
@@ -45,9 +44,9 @@ public class PistolSoundEffects : MonoBehaviour
         shootClip = shoot[shootingsoundclip];
         audiosource.clip = shootClip;
         audiosource.Play();
-        yield return new WaitForSeconds(PistolSoundTimer);
-        // Clears the flag PlayerController sets when it fires, ending the repeat sounds after the
-        // delay.
+        // Clears the flag PlayerController sets when it fires, so the next frame starts no new
+        // sound.
         PlayerController.isShooting = false;
+        yield return new WaitForSeconds(PistolSoundTimer);
     }
 }

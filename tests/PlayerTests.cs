@@ -343,12 +343,18 @@ public class PickupTests : PlayerWorld
         var trigger = New<PIstolPIckupWithCollider>();
         Host.Enter(Add<BoxCollider>(trigger.gameObject), player.GetComponent<Collider>());
         Host.Frame();
-        Assert.True(PickupScript.canShootWithPistol);
-        Assert.Equal("Crate PICKED", player.GetComponent<PickupScript>().Pickable_object.text);
-        Assert.Null(far.transform.parent);
+        Assert.False(PickupScript.canShootWithPistol);
+        Assert.Null(crate.transform.parent);
 
         Object.Destroy(crate);
+        Lying("Gun", null, 1.5f).AddComponent<PIstolPIckupWithCollider>();
+        Host.Frame();
+        Assert.True(PickupScript.canShootWithPistol);
+        Assert.Equal("Gun PICKED", player.GetComponent<PickupScript>().Pickable_object.text);
+        Assert.Null(far.transform.parent);
+
         var wall = Lying("Wall", null, 1.5f);
+        wall.AddComponent<PIstolPIckupWithCollider>();
         Host.Frame();
         Assert.Null(wall.transform.parent);
     }
@@ -433,10 +439,10 @@ public class ShootingTests : PlayerWorld
 
         Assert.True(camera.forward.y > 0.01f);
         Assert.True(gun.muzzleflash.isPlaying && gun.audioSource.isPlaying);
-        Assert.True(PlayerController.isShooting);
         Assert.Contains(effects.audiosource.clip, effects.shoot);
         Host.Run(0.4f);
         Assert.False(PlayerController.isShooting);
+        Assert.Equal(1, effects.audiosource.plays);
         Host.Run(1f);
         Assert.Equal(0f, camera.forward.y, 3);
     }
