@@ -29,8 +29,8 @@ public class Manu_Fade_in : MonoBehaviour
     {
         Debug.Log("hell yeah");
         image.enabled = true;// This is there to turn of the UI ray cast.
-        animator.SetBool("Menu_Fade_in", true);
-        animator.SetBool("Menu_Fade_out", false);
+        animator.SetBool("Menu_Fade_in", false);
+        animator.SetBool("Menu_Fade_out", true);
 
     }
 }

@@ -75,8 +75,8 @@ public class PauseMenu : MonoBehaviourPunCallbacks
             if (Input.GetKeyDown(KeyCode.Escape) && pauseMenu_Enabler)
             {
 
-                // Cleared on every Escape so F1 is ignored while the pause menu is up. Only the
-                // resume branch sets it back.
+                // Cleared on every Escape so F1 is ignored while the pause menu is up. Resume, by
+                // Escape or the button, sets it back.
                 Canvas_AttributeS_Enabler = false;
 
 
@@ -162,6 +162,7 @@ public class PauseMenu : MonoBehaviourPunCallbacks
         pauseMenuUI.SetActive(false);
         Time.timeScale = 1f;
         GameIsPaused = false;
+        Canvas_AttributeS_Enabler = true;
 
 
 

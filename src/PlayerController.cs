@@ -136,9 +136,8 @@ public class PlayerController : MonoBehaviourPunCallbacks, IDamageable
     void Start()
     {
         Debug.Log(PlayerPrefs.GetInt("FirstLaunch"));
-        // Any stored value makes HasKey true, so the fade and first-load text show whenever the
-        // key exists.
-        if (PlayerPrefs.HasKey("FirstLaunch"))
+        // The fade and first-load text show only on the first launch, before the key is stored.
+        if (!PlayerPrefs.HasKey("FirstLaunch"))
         {
             anim.SetBool("Menu_Fade_out", true);
             First_Load_Text.SetActive(true);

@@ -65,8 +65,8 @@ public class PlayerStats : MonoBehaviourPunCallbacks
 
     public void Timer()
     {
-        // Never clamped, so after zero it keeps going negative.
-        secondsLeft1 -= Time.deltaTime * 1;
+        // Clamped at zero, so the clock stops at 0:00.
+        secondsLeft1 = Mathf.Clamp(secondsLeft1 - Time.deltaTime * 1, 0, float.MaxValue);
         int minutes = Mathf.FloorToInt(secondsLeft1 / 60F);
         // 125.7 seconds gives minutes 2 and seconds 5, shown as "2:05".
         int seconds = Mathf.FloorToInt(secondsLeft1 - minutes * 60);

@@ -18,12 +18,11 @@ public class Playvideo : MonoBehaviour
     }
 
     /// <summary>
-    /// The video object is destroyed after timeToStop seconds, so a second trigger would find it
-    /// already gone.
+    /// The video object is destroyed after timeToStop seconds, so a later entry does nothing.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if (other.tag == "Player"){
+        if (other.tag == "Player" && videoPlayer){
             videoPlayer.SetActive(true);
             Destroy(videoPlayer, timeToStop);
             StartCoroutine(Waiter());

@@ -450,11 +450,11 @@ public class MenuEffectTests : World
         Host.Run(0.2f);
         Assert.False(fade.image.enabled);
 
-        fade.animator.SetBool("Menu_Fade_out", true);
         fade.fadeout();
 
         Assert.True(fade.image.enabled);
-        Assert.False(fade.animator.GetBool("Menu_Fade_out"));
+        Assert.True(fade.animator.GetBool("Menu_Fade_out"));
+        Assert.False(fade.animator.GetBool("Menu_Fade_in"));
     }
 
     [Fact]

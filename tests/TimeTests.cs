@@ -161,7 +161,7 @@ public class ClockTests : World
         Assert.Equal("1:05", display.text);
         PlayerStats.secondsLeft1 = 0.01f;
         Host.Frame();
-        Assert.Equal("-1:59", display.text);
+        Assert.Equal("0:00", display.text);
     }
 
     [Fact]
