@@ -17,8 +17,8 @@ public class tutorial_finished : MonoBehaviourPunCallbacks
     }
     public void OnTriggerEnter(Collider other)
     {
-        // Only this client's own player ends the tutorial, once: waiter1 sets the flag.
-        if (!PlayerController.IsLocalPlayer(other) || PauseMenu_tutorial.isQuitingFromGame_with_Button_TUT) return;
+        // Only the tutorial's player (tagged "Player") ends the tutorial, once: waiter1 sets the flag.
+        if (!other.CompareTag("Player") || PauseMenu_tutorial.isQuitingFromGame_with_Button_TUT) return;
         text.enabled=true;
         text.text="YOU FINISHED TUTORIAL";
         StartCoroutine(waiter1());

@@ -509,7 +509,11 @@ public class TutorialTests : ZoneWorld
         MonoBehaviour finish = Place(typeof(tutorial_finished));
         TextMeshProUGUI text = Get<TextMeshProUGUI>(finish, "text");
 
-        Host.Enter(finish.GetComponent<BoxCollider>(), player);
+        Host.Enter(finish.GetComponent<BoxCollider>(), Add<BoxCollider>(Obj("visitor")));
+        Assert.NotEqual("YOU FINISHED TUTORIAL", text.text);
+
+        // The tutorial's player as that scene holds it: tagged "Player", no view, no room.
+        Host.Enter(finish.GetComponent<BoxCollider>(), Add<BoxCollider>(Obj("tutorial player", tag: "Player")));
         Assert.Equal("YOU FINISHED TUTORIAL", text.text);
         Assert.True(PauseMenu_tutorial.isQuitingFromGame_with_Button_TUT);
         Host.Run(1.9f);
