@@ -16,7 +16,7 @@ public class Zone2_Trigger18_G : MonoBehaviour
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Up");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -37,7 +37,7 @@ public class Zone2_Trigger18_G : MonoBehaviour
     public void TRIGGER18()
     {
         this.animator1.SetBool("A_Wall_Up", true);
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         // This runs on every client, so each one lowers its own static key count by one.
         PlayerStats.EMERALD_Pre_opener_key--;
 

@@ -17,7 +17,7 @@ public class Zone2_Trigger19_G : MonoBehaviour
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Up");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -37,7 +37,7 @@ public class Zone2_Trigger19_G : MonoBehaviour
     {
         this.animator1.SetBool("A_Wall_Up", true);
         // Disabling the collider on every client stops later entries from sending the RPC again.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
 
     }
 }

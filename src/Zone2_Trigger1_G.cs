@@ -24,7 +24,7 @@ public class Zone2_Trigger1_G : MonoBehaviour
     private bool collider_2 = true;
     private void Start()
     {
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
         this.animator1.ResetTrigger("A_Wall_Down");
         this.animator2.ResetTrigger("A_Wall_Up");
     }
@@ -44,7 +44,7 @@ public class Zone2_Trigger1_G : MonoBehaviour
         
         // The collider is switched off inside the RPC, so every client stops firing it, not only
         // the sender.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         this.animator1.SetBool("A_Wall_Down", true);
         this.animator2.SetBool("A_Wall_Up", true);
 

@@ -15,7 +15,7 @@ public class Zone2_Trigger1_U : MonoBehaviour
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Down");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -32,7 +32,7 @@ public class Zone2_Trigger1_U : MonoBehaviour
         
         this.animator1.SetBool("A_Wall_Down", true);
         // Every client disables the trigger, so it fires only once per load.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         
     }
 }

@@ -19,7 +19,7 @@ public class Zone2_Trigger2_G : MonoBehaviour
 
     private void Start()
     {
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
         // Start clears the triggers and re-enables the box so the zone can fire once per load.
         this.animator1.ResetTrigger("A_Wall_Down");
         this.animator2.ResetTrigger("A_Wall_Up");
@@ -38,6 +38,6 @@ public class Zone2_Trigger2_G : MonoBehaviour
         this.animator1.SetBool("A_Wall_Down", true);
         this.animator2.SetBool("A_Wall_Up", true);
         // Disabling the collider after the animations means a second entry cannot resend the RPC.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
     }
 }

@@ -18,7 +18,7 @@ public class Zone2_Trigger3_G : MonoBehaviour
 
     private void Start()
     {
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
         this.animator1.ResetTrigger("Door_Open_NotFlex");
         this.animator2.ResetTrigger("Door_Open_2_NotFlex");
     }
@@ -29,7 +29,7 @@ public class Zone2_Trigger3_G : MonoBehaviour
         this.PV.RPC("TRIGGER3", RpcTarget.All, new object[0]);
         this.audiosource.Play();
         // On other clients the collider stays enabled, because TRIGGER3 does not touch it.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
     }
 
     [PunRPC]

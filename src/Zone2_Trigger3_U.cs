@@ -15,7 +15,7 @@ public class Zone2_Trigger3_U : MonoBehaviour
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Up");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -32,7 +32,7 @@ public class Zone2_Trigger3_U : MonoBehaviour
         
         this.animator1.SetBool("A_Wall_Up", true);
         // Disabling the trigger on every client prevents a repeat.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         
     }
 }

@@ -21,7 +21,7 @@ public class Zone2_Trigger4_G : MonoBehaviour
     {
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Up");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -38,6 +38,6 @@ public class Zone2_Trigger4_G : MonoBehaviour
         this.animator1.SetBool("A_Wall_Up", true);
         this.animator2.SetBool("A_Wall_Up", true);
         // Switched off on every client, so this zone fires once per load.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
     }
 }

@@ -21,7 +21,7 @@ public class Zone2_Trigger5_G : MonoBehaviour
 
     private void Start()
     {
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Down");
     }
@@ -38,7 +38,7 @@ public class Zone2_Trigger5_G : MonoBehaviour
     {
         // The collider is disabled before the animators are set, so every client ignores re-entry
         // from here on.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         this.animator1.SetBool("A_Wall_Up", true);
         this.animator2.SetBool("A_Wall_Down", true);
     }

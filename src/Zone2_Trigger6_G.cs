@@ -23,7 +23,7 @@ public class Zone2_Trigger6_G : MonoBehaviour
 
     private void Start()
     {
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Up");
     }
@@ -40,8 +40,8 @@ public class Zone2_Trigger6_G : MonoBehaviour
     public void TRIGGER6()
     {
         // The coroutine runs on each client, so the delay is measured locally rather than synced.
-        base.StartCoroutine(waiter());
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        StartCoroutine(waiter());
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         this.animator1.SetBool("A_Wall_Up", true);
     }
     

@@ -18,7 +18,7 @@ public class Zone2_Trigger7_G : MonoBehaviour
 
     private void Start()
     {
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Down");
     }
@@ -30,7 +30,7 @@ public class Zone2_Trigger7_G : MonoBehaviour
         this.audiosource1.Play();
         // Only the sender's collider is switched off, because TRIGGER7 does not disable it
         // elsewhere.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
     }
 
     [PunRPC]

@@ -19,7 +19,7 @@ public class Zone2_Trigger8_G : MonoBehaviour
 
     private void Start()
     {
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Down");
     }
@@ -36,7 +36,7 @@ public class Zone2_Trigger8_G : MonoBehaviour
     public void TRIGGER14()
     {
         // Switched off on all clients before animating, so the zone fires once per load.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         this.animator1.SetBool("A_Wall_Up", true);
         this.animator2.SetBool("A_Wall_Down", true);
     }

@@ -24,7 +24,7 @@ public class Zone3_Trigger1_G : MonoBehaviour
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Up");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -56,6 +56,6 @@ public class Zone3_Trigger1_G : MonoBehaviour
         this.animator1.SetBool("A_Wall_Up", true);
 
         // Disabled on every client, so later entries do not reach OnTriggerEnter.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
     }
 }

@@ -16,7 +16,7 @@ public class Zone3_Trigger1_U : MonoBehaviour
     {
         // The parameter name must match the one set in Z3_TRIGGER_U1 and the Animator controller.
         this.animator1.ResetTrigger("A_Wall_Down_10y");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -34,7 +34,7 @@ public class Zone3_Trigger1_U : MonoBehaviour
     {
 
         this.animator1.SetBool("A_Wall_Down_10y", true);
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         // This runs on each client and lowers that client's own static count by one.
         PlayerStats.TOPAZ_Pre_opener_key--;
     }

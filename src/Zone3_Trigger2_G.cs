@@ -16,7 +16,7 @@ public class Zone3_Trigger2_G : MonoBehaviour
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Up");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -36,7 +36,7 @@ public class Zone3_Trigger2_G : MonoBehaviour
     {
         this.animator1.SetBool("A_Wall_Up", true);
         // The trigger is disabled everywhere, so it fires once per load.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
 
     }
 }

@@ -22,7 +22,7 @@ public class Zone3_Trigger4_G : MonoBehaviour
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Up");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -54,7 +54,7 @@ public class Zone3_Trigger4_G : MonoBehaviour
         this.animator1.SetBool("A_Wall_Up", true);
         
         // Disabled on every client after the wall is set.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
 
     }
 }

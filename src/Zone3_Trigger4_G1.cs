@@ -27,7 +27,7 @@ public class Zone3_Trigger4_G1 : MonoBehaviour
     {
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Down");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -59,7 +59,7 @@ public class Zone3_Trigger4_G1 : MonoBehaviour
         this.animator1.SetBool("A_Wall_Up", true);
         this.animator2.SetBool("A_Wall_Down", true);
         // Disabling the trigger on every client stops repeated entries.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
 
     }
 }

@@ -19,7 +19,7 @@ public class Zone3_Trigger5_G : MonoBehaviour
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Up");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -40,7 +40,7 @@ public class Zone3_Trigger5_G : MonoBehaviour
 
         this.animator1.SetBool("A_Wall_Up", true);
 
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         // Each client lowers its own static count when the RPC runs.
         PlayerStats.EMERALD_Pre_opener_key--;
     }

@@ -28,7 +28,7 @@ public class Zone3_Trigger8_G : MonoBehaviour
     {
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Down");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -67,7 +67,7 @@ public class Zone3_Trigger8_G : MonoBehaviour
         this.animator1.SetBool("A_Wall_Up", true);
         this.animator2.SetBool("A_Wall_Down", true);
         // The trigger is disabled on every client after the animators are set.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
 
     }
 }

@@ -17,7 +17,7 @@ public class Zone3_Trigger9_G : MonoBehaviour
     private void Start()
     {
         this.animator1.ResetTrigger("A_Wall_Up");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -33,6 +33,6 @@ public class Zone3_Trigger9_G : MonoBehaviour
     {
         this.animator1.SetBool("A_Wall_Up", true);
         // Once it is disabled everywhere, the zone fires once per load.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
     }
 }
