@@ -32,7 +32,7 @@ public class Zone2_Trigger1_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // Any collider entering fires this, because the other collider is never checked.
-        this.PV.RPC("TRIGGER1", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER1", RpcTarget.All);
         // Only the local client hears this, since the sound is not part of the RPC.
         this.audiosource.Play();
     }

@@ -28,7 +28,7 @@ public class Zone2_Trigger2_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // RpcTarget.All includes the sender, so the animation also plays locally through TRIGGER2.
-        this.PV.RPC("TRIGGER2", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER2", RpcTarget.All);
         this.audiosource.Play();
     }
 

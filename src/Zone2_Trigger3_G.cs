@@ -26,7 +26,7 @@ public class Zone2_Trigger3_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // The RPC goes out first, and then only this client's collider is disabled.
-        this.PV.RPC("TRIGGER3", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER3", RpcTarget.All);
         this.audiosource.Play();
         // On other clients the collider stays enabled, because TRIGGER3 does not touch it.
         gameObject.GetComponent<BoxCollider>().enabled = false;

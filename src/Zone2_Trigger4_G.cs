@@ -26,8 +26,8 @@ public class Zone2_Trigger4_G : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        // An empty object array means the same thing as passing no RPC arguments.
-        this.PV.RPC("TRIGGER4", RpcTarget.All, new object[0]);
+        // No RPC arguments are passed, which is the same as an empty object array.
+        this.PV.RPC("TRIGGER4", RpcTarget.All);
         // The sound is local, while the walls are synced through TRIGGER4.
         this.audiosource.Play();
     }

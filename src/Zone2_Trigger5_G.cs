@@ -28,7 +28,7 @@ public class Zone2_Trigger5_G : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        this.PV.RPC("TRIGGER5", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER5", RpcTarget.All);
         // Only the entering client plays the sound.
         this.audiosource1.Play();
     }

@@ -30,7 +30,7 @@ public class Zone2_Trigger6_G : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        this.PV.RPC("TRIGGER6", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER6", RpcTarget.All);
         // Both sources play only on the entering client.
         this.audiosource.Play();
         this.audiosource1.Play();

@@ -26,7 +26,7 @@ public class Zone2_Trigger7_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // The RPC is sent before the local collider is disabled.
-        this.PV.RPC("TRIGGER7", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER7", RpcTarget.All);
         this.audiosource1.Play();
         // Only the sender's collider is switched off, because TRIGGER7 does not disable it
         // elsewhere.

@@ -28,7 +28,7 @@ public class Zone2_Trigger8_G : MonoBehaviour
     {
         // This sends TRIGGER14, which must match the method below even though the class number
         // differs.
-        this.PV.RPC("TRIGGER14", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER14", RpcTarget.All);
         this.audiosource1.Play();
     }
 

@@ -24,7 +24,7 @@ public class Zone2_Trigger9_G : MonoBehaviour
     {
         // The RPC name TRIGGER14 is resolved on this object's PhotonView, so it reaches this
         // component's method.
-        this.PV.RPC("TRIGGER14", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER14", RpcTarget.All);
         this.audiosource1.Play();
     }
 

@@ -34,7 +34,7 @@ public class Zone3_Trigger1_G : MonoBehaviour
         // skipped.
         if(collider_1 == true )
         {
-            this.PV.RPC("Z3_TRIGGER_1", RpcTarget.All, new object[0]);
+            this.PV.RPC("Z3_TRIGGER_1", RpcTarget.All);
             this.audiosource.Play();
             // Clearing collider_2 gives the outcome of a single entry: one RPC and one sound, not
             // two.
@@ -44,7 +44,7 @@ public class Zone3_Trigger1_G : MonoBehaviour
         // This is reached only when collider_1 was already false.
         if (collider_2 == true)
         {
-            this.PV.RPC("Z3_TRIGGER_1", RpcTarget.All, new object[0]);
+            this.PV.RPC("Z3_TRIGGER_1", RpcTarget.All);
             this.audiosource.Play();
             collider_1 = false;
         }

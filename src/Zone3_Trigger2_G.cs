@@ -25,7 +25,7 @@ public class Zone3_Trigger2_G : MonoBehaviour
         
             // This sends TRIGGER1, which is resolved on this object's PhotonView and runs on all
             // clients.
-            this.PV.RPC("TRIGGER1", RpcTarget.All, new object[0]);
+            this.PV.RPC("TRIGGER1", RpcTarget.All);
             // Only the entering client hears it.
             this.audiosource1.Play();
         

@@ -41,7 +41,7 @@ public class Zone3_Trigger3_G : MonoBehaviour
             // duplicate RPC.
             if (collider_1 == true)
             {
-                this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All, new object[0]);
+                this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
                 this.audiosource.Play();
                 collider_2 = false;
             }
@@ -49,7 +49,7 @@ public class Zone3_Trigger3_G : MonoBehaviour
             // This runs only when the first block did not clear collider_2.
             if (collider_2 == true)
             {
-                this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All, new object[0]);
+                this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
                 this.audiosource.Play();
                 collider_1 = false;
             }

@@ -31,7 +31,7 @@ public class Zone3_Trigger4_G : MonoBehaviour
         // Both flags start true, so the first entry takes this branch.
         if (collider_1 == true)
         {
-            this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All, new object[0]);
+            this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
             this.audiosource.Play();
             // Clearing collider_2 gives one RPC and one sound for the entry, not two.
             collider_2 = false;
@@ -40,7 +40,7 @@ public class Zone3_Trigger4_G : MonoBehaviour
         // This is reached only once collider_1 is false.
         if (collider_2 == true)
         {
-            this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All, new object[0]);
+            this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
             this.audiosource.Play();
             collider_1 = false;
         }

@@ -38,14 +38,14 @@ public class Zone3_Trigger4_G1 : MonoBehaviour
         if (collider_1 == true)
         {
             // Z3_TRIGGER_4 must match the [PunRPC] method below.
-            this.PV.RPC("Z3_TRIGGER_4", RpcTarget.All, new object[0]);
+            this.PV.RPC("Z3_TRIGGER_4", RpcTarget.All);
             this.audiosource.Play();
             collider_2 = false;
         }
 
         if (collider_2 == true)
         {
-            this.PV.RPC("Z3_TRIGGER_4", RpcTarget.All, new object[0]);
+            this.PV.RPC("Z3_TRIGGER_4", RpcTarget.All);
             this.audiosource.Play();
             collider_1 = false;
         }

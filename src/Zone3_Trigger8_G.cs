@@ -39,7 +39,7 @@ public class Zone3_Trigger8_G : MonoBehaviour
         {
             if (collider_1 == true)
             {
-                this.PV.RPC("Z3_TRIGGER_8", RpcTarget.All, new object[0]);
+                this.PV.RPC("Z3_TRIGGER_8", RpcTarget.All);
                 this.audiosource.Play();
                 // If this block runs, clearing collider_2 keeps the second block from sending
                 // again.
@@ -48,7 +48,7 @@ public class Zone3_Trigger8_G : MonoBehaviour
 
             if (collider_2 == true)
             {
-                this.PV.RPC("Z3_TRIGGER_8", RpcTarget.All, new object[0]);
+                this.PV.RPC("Z3_TRIGGER_8", RpcTarget.All);
                 this.audiosource.Play();
                 collider_1 = false;
             }
