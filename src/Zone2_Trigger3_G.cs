@@ -18,7 +18,7 @@ public class Zone2_Trigger3_G : MonoBehaviour
 
     private void Start()
     {
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
         this.animator1.ResetTrigger("Door_Open_NotFlex");
         this.animator2.ResetTrigger("Door_Open_2_NotFlex");
     }
@@ -26,10 +26,10 @@ public class Zone2_Trigger3_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // The RPC goes out first, and then only this client's collider is disabled.
-        this.PV.RPC("TRIGGER3", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER3", RpcTarget.All);
         this.audiosource.Play();
         // On other clients the collider stays enabled, because TRIGGER3 does not touch it.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
     }
 
     [PunRPC]

@@ -21,13 +21,13 @@ public class Zone2_Trigger4_G : MonoBehaviour
     {
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Up");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
     {
-        // An empty object array means the same thing as passing no RPC arguments.
-        this.PV.RPC("TRIGGER4", RpcTarget.All, new object[0]);
+        // No RPC arguments are passed, which is the same as an empty object array.
+        this.PV.RPC("TRIGGER4", RpcTarget.All);
         // The sound is local, while the walls are synced through TRIGGER4.
         this.audiosource.Play();
     }
@@ -38,6 +38,6 @@ public class Zone2_Trigger4_G : MonoBehaviour
         this.animator1.SetBool("A_Wall_Up", true);
         this.animator2.SetBool("A_Wall_Up", true);
         // Switched off on every client, so this zone fires once per load.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
     }
 }

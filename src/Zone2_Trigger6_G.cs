@@ -23,14 +23,14 @@ public class Zone2_Trigger6_G : MonoBehaviour
 
     private void Start()
     {
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Up");
     }
 
     private void OnTriggerEnter(Collider other)
     {
-        this.PV.RPC("TRIGGER6", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER6", RpcTarget.All);
         // Both sources play only on the entering client.
         this.audiosource.Play();
         this.audiosource1.Play();
@@ -40,8 +40,8 @@ public class Zone2_Trigger6_G : MonoBehaviour
     public void TRIGGER6()
     {
         // The coroutine runs on each client, so the delay is measured locally rather than synced.
-        base.StartCoroutine(waiter());
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        StartCoroutine(waiter());
+        gameObject.GetComponent<BoxCollider>().enabled = false;
         this.animator1.SetBool("A_Wall_Up", true);
     }
     

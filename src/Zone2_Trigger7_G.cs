@@ -18,7 +18,7 @@ public class Zone2_Trigger7_G : MonoBehaviour
 
     private void Start()
     {
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Down");
     }
@@ -26,11 +26,11 @@ public class Zone2_Trigger7_G : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // The RPC is sent before the local collider is disabled.
-        this.PV.RPC("TRIGGER7", RpcTarget.All, new object[0]);
+        this.PV.RPC("TRIGGER7", RpcTarget.All);
         this.audiosource1.Play();
         // Only the sender's collider is switched off, because TRIGGER7 does not disable it
         // elsewhere.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
     }
 
     [PunRPC]

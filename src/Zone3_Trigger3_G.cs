@@ -28,7 +28,7 @@ public class Zone3_Trigger3_G : MonoBehaviour
     {
         this.animator1.ResetTrigger("A_Wall_Up");
         this.animator2.ResetTrigger("A_Wall_Down");
-        base.gameObject.GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
@@ -41,7 +41,7 @@ public class Zone3_Trigger3_G : MonoBehaviour
             // duplicate RPC.
             if (collider_1 == true)
             {
-                this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All, new object[0]);
+                this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
                 this.audiosource.Play();
                 collider_2 = false;
             }
@@ -49,7 +49,7 @@ public class Zone3_Trigger3_G : MonoBehaviour
             // This runs only when the first block did not clear collider_2.
             if (collider_2 == true)
             {
-                this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All, new object[0]);
+                this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
                 this.audiosource.Play();
                 collider_1 = false;
             }
@@ -68,7 +68,7 @@ public class Zone3_Trigger3_G : MonoBehaviour
         this.animator1.SetBool("A_Wall_Up", true);
         this.animator2.SetBool("A_Wall_Down", true);
         // Disabling the trigger on every client stops repeated entries.
-        base.gameObject.GetComponent<BoxCollider>().enabled = false;
+        gameObject.GetComponent<BoxCollider>().enabled = false;
 
     }
 }
