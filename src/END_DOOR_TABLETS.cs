@@ -68,10 +68,10 @@ public class END_DOOR_TABLETS : MonoBehaviour
     {
         if (Topaz_Cat_Head.FULL_TOPAZ_CAT_COLLECTED + Rubin_Cat_Head.FULL_RUBIN_CAT_COLLECTED + Emerald_Cat_Head.FULL_EMERALD_CAT_COLLECTED + Sapphire_Cat_Head.FULL_SAPPHIRE_CAT_COLLECTED + Gold_Cat_Head.FULL_GOLD_CAT_COLLECTED + Diamond_Cat_Head.FULL_DIAMOND_CAT_COLLECTED >= 3)
         {
-            StartCoroutine(ge());
+            StartCoroutine(RaiseCatsAndWall());
         }
     }
-    IEnumerator ge()
+    IEnumerator RaiseCatsAndWall()
     {
         yield return new WaitForSeconds(2f);
         Cats_Go_Up.SetBool("CATS_UP", true);
