@@ -21,7 +21,7 @@ public class Attributes_Canvas : MonoBehaviour
    void Update()
     {
         // F1 does nothing unless PauseMenu allows the stats overlay.
-        if (Input.GetKeyDown(KeyCode.F1) && PauseMenu.Canvas_AttributeS_Enabler)
+        if (Input.GetKeyDown(KeyCode.F1) && PauseMenu.Canvas_Attributes_Enabler)
         {
             Debug.Log("GetKeyDOwnF1 && PauseMenu.Canvas_AttributeS_Enabler");
             // The key check here is always true, so Ui_enabled alone decides whether this press
@@ -43,7 +43,7 @@ public class Attributes_Canvas : MonoBehaviour
                 canvas.enabled = false;
                 base_time_counter.SetActive(false);
                 Ui_enabled = true;
-                PauseMenu.Canvas_AttributeS_Enabler = true;
+                PauseMenu.Canvas_Attributes_Enabler = true;
                 PauseMenu.GameIsPaused = false; 
                 PauseMenu.pauseMenu_Enabler = true;
             }

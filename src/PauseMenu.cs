@@ -20,7 +20,7 @@ public class PauseMenu : MonoBehaviourPunCallbacks
     public static bool isQuitingFromGame_with_Button;
 
     //camera on and off 
-    public static bool Canvas_AttributeS_Enabler;
+    public static bool Canvas_Attributes_Enabler;
 
     //pause menu enabler
     public static bool pauseMenu_Enabler;
@@ -59,7 +59,7 @@ public class PauseMenu : MonoBehaviourPunCallbacks
 
         base_time_counter.SetActive(false);
 
-        Canvas_AttributeS_Enabler = true;
+        Canvas_Attributes_Enabler = true;
 
         pauseMenu_Enabler = true;
     }
@@ -77,13 +77,13 @@ public class PauseMenu : MonoBehaviourPunCallbacks
 
                 // Cleared on every Escape so F1 is ignored while the pause menu is up. Resume, by
                 // Escape or the button, sets it back.
-                Canvas_AttributeS_Enabler = false;
+                Canvas_Attributes_Enabler = false;
 
 
                 if (Input.GetKeyDown(KeyCode.Escape) && GameIsPaused == true)
                 {
 
-                    Canvas_AttributeS_Enabler = true;
+                    Canvas_Attributes_Enabler = true;
 
 
                     Resume();
@@ -111,7 +111,7 @@ public class PauseMenu : MonoBehaviourPunCallbacks
 
 
             // F1 only works while the pause menu is closed.
-            if (Input.GetKeyDown(KeyCode.F1) && Canvas_AttributeS_Enabler)
+            if (Input.GetKeyDown(KeyCode.F1) && Canvas_Attributes_Enabler)
             {
                 pauseMenu_Enabler = false;
 
@@ -162,7 +162,7 @@ public class PauseMenu : MonoBehaviourPunCallbacks
         pauseMenuUI.SetActive(false);
         Time.timeScale = 1f;
         GameIsPaused = false;
-        Canvas_AttributeS_Enabler = true;
+        Canvas_Attributes_Enabler = true;
 
 
 
