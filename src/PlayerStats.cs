@@ -66,11 +66,11 @@ public class PlayerStats : MonoBehaviourPunCallbacks
     public void Timer()
     {
         // Clamped at zero, so the clock stops at 0:00.
-        secondsLeft1 = Mathf.Clamp(secondsLeft1 - Time.deltaTime * 1, 0, float.MaxValue);
+        secondsLeft1 = Mathf.Clamp(secondsLeft1 - Time.deltaTime, 0, float.MaxValue);
         int minutes = Mathf.FloorToInt(secondsLeft1 / 60F);
         // 125.7 seconds gives minutes 2 and seconds 5, shown as "2:05".
         int seconds = Mathf.FloorToInt(secondsLeft1 - minutes * 60);
-        string niceTime = string.Format("{0:0}:{1:00}", minutes, seconds); ;
+        string niceTime = string.Format("{0:0}:{1:00}", minutes, seconds);
 
         Base_counter_display.GetComponent<TextMeshProUGUI>().text = niceTime;
     }
