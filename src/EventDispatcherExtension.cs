@@ -9,7 +9,7 @@ public static class EventDispatcherExtension
     {
         EventDispatcher.Instance.RegisterListener(eventID, callback);
     }
-    public static void PostEvent(this MonoBehaviour listener, EventID eventID, object param)
+    public static void PostEvent(this MonoBehaviour sender, EventID eventID, object param)
     {
         EventDispatcher.Instance.PostEvent(eventID, param);
     }
