@@ -15,7 +15,7 @@ public class Zone2_Trigger18_G : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -27,16 +27,16 @@ public class Zone2_Trigger18_G : MonoBehaviour
         {
             // RpcTarget.All runs TRIGGER18 here too, and the string must match the [PunRPC] method
             // name exactly.
-            this.PV.RPC("TRIGGER18", RpcTarget.All);
+            PV.RPC("TRIGGER18", RpcTarget.All);
             // The sound plays only on the entering client, because it is outside the RPC.
-            this.audiosource1.Play();
+            audiosource1.Play();
         }
     }
 
     [PunRPC]
     public void TRIGGER18()
     {
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
         gameObject.GetComponent<BoxCollider>().enabled = false;
         // This runs on every client, so each one lowers its own static key count by one.
         PlayerStats.EMERALD_Pre_opener_key--;

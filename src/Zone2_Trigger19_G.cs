@@ -16,7 +16,7 @@ public class Zone2_Trigger19_G : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -27,15 +27,15 @@ public class Zone2_Trigger19_G : MonoBehaviour
         {
             // The RPC name is resolved by string, so renaming TRIGGER19 means changing it here as
             // well.
-            this.PV.RPC("TRIGGER19", RpcTarget.All);
-            this.audiosource1.Play();
+            PV.RPC("TRIGGER19", RpcTarget.All);
+            audiosource1.Play();
         }
     }
 
     [PunRPC]
     public void TRIGGER19()
     {
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
         // Disabling the collider on every client stops later entries from sending the RPC again.
         gameObject.GetComponent<BoxCollider>().enabled = false;
 

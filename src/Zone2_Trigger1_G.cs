@@ -25,16 +25,16 @@ public class Zone2_Trigger1_G : MonoBehaviour
     private void Start()
     {
         gameObject.GetComponent<BoxCollider>().enabled = true;
-        this.animator1.ResetTrigger("A_Wall_Down");
-        this.animator2.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Down");
+        animator2.ResetTrigger("A_Wall_Up");
     }
 
     private void OnTriggerEnter(Collider other)
     {
         // Any collider entering fires this, because the other collider is never checked.
-        this.PV.RPC("TRIGGER1", RpcTarget.All);
+        PV.RPC("TRIGGER1", RpcTarget.All);
         // Only the local client hears this, since the sound is not part of the RPC.
-        this.audiosource.Play();
+        audiosource.Play();
     }
 
     [PunRPC]
@@ -45,8 +45,8 @@ public class Zone2_Trigger1_G : MonoBehaviour
         // The collider is switched off inside the RPC, so every client stops firing it, not only
         // the sender.
         gameObject.GetComponent<BoxCollider>().enabled = false;
-        this.animator1.SetBool("A_Wall_Down", true);
-        this.animator2.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Down", true);
+        animator2.SetBool("A_Wall_Up", true);
 
     }
 }

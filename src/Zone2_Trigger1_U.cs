@@ -14,23 +14,23 @@ public class Zone2_Trigger1_U : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Down");
+        animator1.ResetTrigger("A_Wall_Down");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
     {
         // The RPC is sent with no arguments and runs on the sender as well.
-        this.PV.RPC("TRIGGER1_U", RpcTarget.All);
+        PV.RPC("TRIGGER1_U", RpcTarget.All);
         // The sound is heard only locally.
-        this.audiosource.Play();
+        audiosource.Play();
     }
 
     [PunRPC]
     public void TRIGGER1_U()
     {
         
-        this.animator1.SetBool("A_Wall_Down", true);
+        animator1.SetBool("A_Wall_Down", true);
         // Every client disables the trigger, so it fires only once per load.
         gameObject.GetComponent<BoxCollider>().enabled = false;
         

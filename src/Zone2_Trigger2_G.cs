@@ -21,22 +21,22 @@ public class Zone2_Trigger2_G : MonoBehaviour
     {
         gameObject.GetComponent<BoxCollider>().enabled = true;
         // Start clears the triggers and re-enables the box so the zone can fire once per load.
-        this.animator1.ResetTrigger("A_Wall_Down");
-        this.animator2.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Down");
+        animator2.ResetTrigger("A_Wall_Up");
     }
 
     private void OnTriggerEnter(Collider other)
     {
         // RpcTarget.All includes the sender, so the animation also plays locally through TRIGGER2.
-        this.PV.RPC("TRIGGER2", RpcTarget.All);
-        this.audiosource.Play();
+        PV.RPC("TRIGGER2", RpcTarget.All);
+        audiosource.Play();
     }
 
     [PunRPC]
     public void TRIGGER2()
     {
-        this.animator1.SetBool("A_Wall_Down", true);
-        this.animator2.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Down", true);
+        animator2.SetBool("A_Wall_Up", true);
         // Disabling the collider after the animations means a second entry cannot resend the RPC.
         gameObject.GetComponent<BoxCollider>().enabled = false;
     }

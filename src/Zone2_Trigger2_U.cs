@@ -17,7 +17,7 @@ public class Zone2_Trigger2_U : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -27,8 +27,8 @@ public class Zone2_Trigger2_U : MonoBehaviour
         if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             // The string must match TRIGGER2_U below.
-            this.PV.RPC("TRIGGER2_U", RpcTarget.All);
-            this.audiosource.Play();
+            PV.RPC("TRIGGER2_U", RpcTarget.All);
+            audiosource.Play();
           
         }
     }
@@ -37,7 +37,7 @@ public class Zone2_Trigger2_U : MonoBehaviour
     public void TRIGGER2_U()
     {
      
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
         gameObject.GetComponent<BoxCollider>().enabled = false;
         // This runs on each client and lowers that client's own static count.
         PlayerStats.EMERALD_Pre_opener_key--;

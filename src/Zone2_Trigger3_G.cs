@@ -19,15 +19,15 @@ public class Zone2_Trigger3_G : MonoBehaviour
     private void Start()
     {
         gameObject.GetComponent<BoxCollider>().enabled = true;
-        this.animator1.ResetTrigger("Door_Open_NotFlex");
-        this.animator2.ResetTrigger("Door_Open_2_NotFlex");
+        animator1.ResetTrigger("Door_Open_NotFlex");
+        animator2.ResetTrigger("Door_Open_2_NotFlex");
     }
 
     private void OnTriggerEnter(Collider other)
     {
         // The RPC goes out first, and then only this client's collider is disabled.
-        this.PV.RPC("TRIGGER3", RpcTarget.All);
-        this.audiosource.Play();
+        PV.RPC("TRIGGER3", RpcTarget.All);
+        audiosource.Play();
         // On other clients the collider stays enabled, because TRIGGER3 does not touch it.
         gameObject.GetComponent<BoxCollider>().enabled = false;
     }
@@ -37,7 +37,7 @@ public class Zone2_Trigger3_G : MonoBehaviour
     {
         // The two doors use different parameter names, and each must exist on its own Animator
         // controller.
-        this.animator1.SetBool("Door_Open_NotFlex", true);
-        this.animator2.SetBool("Door_Open_2_NotFlex", true);
+        animator1.SetBool("Door_Open_NotFlex", true);
+        animator2.SetBool("Door_Open_2_NotFlex", true);
     }
 }

@@ -14,23 +14,23 @@ public class Zone2_Trigger3_U : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
     {
         // Sent to All, so the wall also rises locally through TRIGGER3_U.
-        this.PV.RPC("TRIGGER3_U", RpcTarget.All);
+        PV.RPC("TRIGGER3_U", RpcTarget.All);
         // The sound plays only on the entering client.
-        this.audiosource.Play();
+        audiosource.Play();
     }
 
     [PunRPC]
     public void TRIGGER3_U()
     {
         
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
         // Disabling the trigger on every client prevents a repeat.
         gameObject.GetComponent<BoxCollider>().enabled = false;
         

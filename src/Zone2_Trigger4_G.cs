@@ -19,24 +19,23 @@ public class Zone2_Trigger4_G : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
-        this.animator2.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
+        animator2.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
     {
-        // No RPC arguments are passed, which is the same as an empty object array.
-        this.PV.RPC("TRIGGER4", RpcTarget.All);
+        PV.RPC("TRIGGER4", RpcTarget.All);
         // The sound is local, while the walls are synced through TRIGGER4.
-        this.audiosource.Play();
+        audiosource.Play();
     }
 
     [PunRPC]
     public void TRIGGER4()
     {
-        this.animator1.SetBool("A_Wall_Up", true);
-        this.animator2.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
+        animator2.SetBool("A_Wall_Up", true);
         // Switched off on every client, so this zone fires once per load.
         gameObject.GetComponent<BoxCollider>().enabled = false;
     }

@@ -17,7 +17,7 @@ public class Zone2_Trigger4_U : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -27,8 +27,8 @@ public class Zone2_Trigger4_U : MonoBehaviour
         if (PlayerController.IsLocalPlayer(other) && PlayerStats.EMERALD_Pre_opener_key >= 1)
         {
             // The string must match the TRIGGER4_U method name.
-            this.PV.RPC("TRIGGER4_U", RpcTarget.All);
-            this.audiosource.Play();
+            PV.RPC("TRIGGER4_U", RpcTarget.All);
+            audiosource.Play();
         }
     }
 
@@ -36,7 +36,7 @@ public class Zone2_Trigger4_U : MonoBehaviour
     public void TRIGGER4_U()
     {
 
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
         gameObject.GetComponent<BoxCollider>().enabled = false;
         // This runs once on every client, so each one lowers its own count by one.
         PlayerStats.EMERALD_Pre_opener_key--;

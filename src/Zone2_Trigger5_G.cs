@@ -22,15 +22,15 @@ public class Zone2_Trigger5_G : MonoBehaviour
     private void Start()
     {
         gameObject.GetComponent<BoxCollider>().enabled = true;
-        this.animator1.ResetTrigger("A_Wall_Up");
-        this.animator2.ResetTrigger("A_Wall_Down");
+        animator1.ResetTrigger("A_Wall_Up");
+        animator2.ResetTrigger("A_Wall_Down");
     }
 
     private void OnTriggerEnter(Collider other)
     {
-        this.PV.RPC("TRIGGER5", RpcTarget.All);
+        PV.RPC("TRIGGER5", RpcTarget.All);
         // Only the entering client plays the sound.
-        this.audiosource1.Play();
+        audiosource1.Play();
     }
 
     [PunRPC]
@@ -39,7 +39,7 @@ public class Zone2_Trigger5_G : MonoBehaviour
         // The collider is disabled before the animators are set, so every client ignores re-entry
         // from here on.
         gameObject.GetComponent<BoxCollider>().enabled = false;
-        this.animator1.SetBool("A_Wall_Up", true);
-        this.animator2.SetBool("A_Wall_Down", true);
+        animator1.SetBool("A_Wall_Up", true);
+        animator2.SetBool("A_Wall_Down", true);
     }
 }

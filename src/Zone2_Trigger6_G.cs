@@ -24,16 +24,16 @@ public class Zone2_Trigger6_G : MonoBehaviour
     private void Start()
     {
         gameObject.GetComponent<BoxCollider>().enabled = true;
-        this.animator1.ResetTrigger("A_Wall_Up");
-        this.animator2.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
+        animator2.ResetTrigger("A_Wall_Up");
     }
 
     private void OnTriggerEnter(Collider other)
     {
-        this.PV.RPC("TRIGGER6", RpcTarget.All);
+        PV.RPC("TRIGGER6", RpcTarget.All);
         // Both sources play only on the entering client.
-        this.audiosource.Play();
-        this.audiosource1.Play();
+        audiosource.Play();
+        audiosource1.Play();
     }
 
     [PunRPC]
@@ -42,7 +42,7 @@ public class Zone2_Trigger6_G : MonoBehaviour
         // The coroutine runs on each client, so the delay is measured locally rather than synced.
         StartCoroutine(waiter());
         gameObject.GetComponent<BoxCollider>().enabled = false;
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
     }
     
     IEnumerator waiter()
@@ -50,6 +50,6 @@ public class Zone2_Trigger6_G : MonoBehaviour
         // If this object is disabled during the wait, Unity stops the coroutine and the second
         // wall never rises.
         yield return new WaitForSeconds(1.5f);
-        this.animator2.SetBool("A_Wall_Up", true);
+        animator2.SetBool("A_Wall_Up", true);
     }
 }

@@ -19,15 +19,15 @@ public class Zone2_Trigger7_G : MonoBehaviour
     private void Start()
     {
         gameObject.GetComponent<BoxCollider>().enabled = true;
-        this.animator1.ResetTrigger("A_Wall_Up");
-        this.animator2.ResetTrigger("A_Wall_Down");
+        animator1.ResetTrigger("A_Wall_Up");
+        animator2.ResetTrigger("A_Wall_Down");
     }
 
     private void OnTriggerEnter(Collider other)
     {
         // The RPC is sent before the local collider is disabled.
-        this.PV.RPC("TRIGGER7", RpcTarget.All);
-        this.audiosource1.Play();
+        PV.RPC("TRIGGER7", RpcTarget.All);
+        audiosource1.Play();
         // Only the sender's collider is switched off, because TRIGGER7 does not disable it
         // elsewhere.
         gameObject.GetComponent<BoxCollider>().enabled = false;
@@ -36,7 +36,7 @@ public class Zone2_Trigger7_G : MonoBehaviour
     [PunRPC]
     public void TRIGGER7()
     {
-        this.animator1.SetBool("A_Wall_Up", true);
-        this.animator2.SetBool("A_Wall_Down", true);
+        animator1.SetBool("A_Wall_Up", true);
+        animator2.SetBool("A_Wall_Down", true);
     }
 }

@@ -20,16 +20,16 @@ public class Zone2_Trigger8_G : MonoBehaviour
     private void Start()
     {
         gameObject.GetComponent<BoxCollider>().enabled = true;
-        this.animator1.ResetTrigger("A_Wall_Up");
-        this.animator2.ResetTrigger("A_Wall_Down");
+        animator1.ResetTrigger("A_Wall_Up");
+        animator2.ResetTrigger("A_Wall_Down");
     }
 
     private void OnTriggerEnter(Collider other)
     {
         // This sends TRIGGER14, which must match the method below even though the class number
         // differs.
-        this.PV.RPC("TRIGGER14", RpcTarget.All);
-        this.audiosource1.Play();
+        PV.RPC("TRIGGER14", RpcTarget.All);
+        audiosource1.Play();
     }
 
     [PunRPC]
@@ -37,7 +37,7 @@ public class Zone2_Trigger8_G : MonoBehaviour
     {
         // Switched off on all clients before animating, so the zone fires once per load.
         gameObject.GetComponent<BoxCollider>().enabled = false;
-        this.animator1.SetBool("A_Wall_Up", true);
-        this.animator2.SetBool("A_Wall_Down", true);
+        animator1.SetBool("A_Wall_Up", true);
+        animator2.SetBool("A_Wall_Down", true);
     }
 }

@@ -16,7 +16,7 @@ public class Zone2_Trigger9_G : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -24,14 +24,14 @@ public class Zone2_Trigger9_G : MonoBehaviour
     {
         // The RPC name TRIGGER14 is resolved on this object's PhotonView, so it reaches this
         // component's method.
-        this.PV.RPC("TRIGGER14", RpcTarget.All);
-        this.audiosource1.Play();
+        PV.RPC("TRIGGER14", RpcTarget.All);
+        audiosource1.Play();
     }
 
     [PunRPC]
     public void TRIGGER14()
     {
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
         // Once it is disabled on every client, the zone cannot resend the RPC.
         gameObject.GetComponent<BoxCollider>().enabled = false;
 

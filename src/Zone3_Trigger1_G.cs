@@ -23,7 +23,7 @@ public class Zone3_Trigger1_G : MonoBehaviour
     private bool collider_2 = true;
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -34,8 +34,8 @@ public class Zone3_Trigger1_G : MonoBehaviour
         // skipped.
         if(collider_1 == true )
         {
-            this.PV.RPC("Z3_TRIGGER_1", RpcTarget.All);
-            this.audiosource.Play();
+            PV.RPC("Z3_TRIGGER_1", RpcTarget.All);
+            audiosource.Play();
             // Clearing collider_2 gives the outcome of a single entry: one RPC and one sound, not
             // two.
             collider_2 = false;
@@ -44,8 +44,8 @@ public class Zone3_Trigger1_G : MonoBehaviour
         // This is reached only when collider_1 was already false.
         if (collider_2 == true)
         {
-            this.PV.RPC("Z3_TRIGGER_1", RpcTarget.All);
-            this.audiosource.Play();
+            PV.RPC("Z3_TRIGGER_1", RpcTarget.All);
+            audiosource.Play();
             collider_1 = false;
         }
     }
@@ -53,7 +53,7 @@ public class Zone3_Trigger1_G : MonoBehaviour
     [PunRPC]
     public void Z3_TRIGGER_1()
     {
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
 
         // Disabled on every client, so later entries do not reach OnTriggerEnter.
         gameObject.GetComponent<BoxCollider>().enabled = false;

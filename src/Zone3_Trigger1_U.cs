@@ -15,7 +15,7 @@ public class Zone3_Trigger1_U : MonoBehaviour
     private void Start()
     {
         // The parameter name must match the one set in Z3_TRIGGER_U1 and the Animator controller.
-        this.animator1.ResetTrigger("A_Wall_Down_10y");
+        animator1.ResetTrigger("A_Wall_Down_10y");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -24,8 +24,8 @@ public class Zone3_Trigger1_U : MonoBehaviour
         // A local count of zero or less sends nothing.
         if (PlayerController.IsLocalPlayer(other) && PlayerStats.TOPAZ_Pre_opener_key >= 1)
         {
-            this.PV.RPC("Z3_TRIGGER_U1", RpcTarget.All);
-            this.audiosource.Play();
+            PV.RPC("Z3_TRIGGER_U1", RpcTarget.All);
+            audiosource.Play();
         }
     }
 
@@ -33,7 +33,7 @@ public class Zone3_Trigger1_U : MonoBehaviour
     public void Z3_TRIGGER_U1()
     {
 
-        this.animator1.SetBool("A_Wall_Down_10y", true);
+        animator1.SetBool("A_Wall_Down_10y", true);
         gameObject.GetComponent<BoxCollider>().enabled = false;
         // This runs on each client and lowers that client's own static count by one.
         PlayerStats.TOPAZ_Pre_opener_key--;

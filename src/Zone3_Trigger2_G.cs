@@ -15,7 +15,7 @@ public class Zone3_Trigger2_G : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -25,16 +25,16 @@ public class Zone3_Trigger2_G : MonoBehaviour
         
             // This sends TRIGGER1, which is resolved on this object's PhotonView and runs on all
             // clients.
-            this.PV.RPC("TRIGGER1", RpcTarget.All);
+            PV.RPC("TRIGGER1", RpcTarget.All);
             // Only the entering client hears it.
-            this.audiosource1.Play();
+            audiosource1.Play();
         
     }
 
     [PunRPC]
     public void TRIGGER1()
     {
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
         // The trigger is disabled everywhere, so it fires once per load.
         gameObject.GetComponent<BoxCollider>().enabled = false;
 

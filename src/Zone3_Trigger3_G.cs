@@ -26,8 +26,8 @@ public class Zone3_Trigger3_G : MonoBehaviour
     private bool collider_2 = true;
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
-        this.animator2.ResetTrigger("A_Wall_Down");
+        animator1.ResetTrigger("A_Wall_Up");
+        animator2.ResetTrigger("A_Wall_Down");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -41,16 +41,16 @@ public class Zone3_Trigger3_G : MonoBehaviour
             // duplicate RPC.
             if (collider_1 == true)
             {
-                this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
-                this.audiosource.Play();
+                PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
+                audiosource.Play();
                 collider_2 = false;
             }
 
             // This runs only when the first block did not clear collider_2.
             if (collider_2 == true)
             {
-                this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
-                this.audiosource.Play();
+                PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
+                audiosource.Play();
                 collider_1 = false;
             }
            
@@ -65,8 +65,8 @@ public class Zone3_Trigger3_G : MonoBehaviour
     public void Z3_TRIGGER_3()
     {
        
-        this.animator1.SetBool("A_Wall_Up", true);
-        this.animator2.SetBool("A_Wall_Down", true);
+        animator1.SetBool("A_Wall_Up", true);
+        animator2.SetBool("A_Wall_Down", true);
         // Disabling the trigger on every client stops repeated entries.
         gameObject.GetComponent<BoxCollider>().enabled = false;
 

@@ -21,7 +21,7 @@ public class Zone3_Trigger4_G : MonoBehaviour
     private bool collider_2 = true;
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -31,8 +31,8 @@ public class Zone3_Trigger4_G : MonoBehaviour
         // Both flags start true, so the first entry takes this branch.
         if (collider_1 == true)
         {
-            this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
-            this.audiosource.Play();
+            PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
+            audiosource.Play();
             // Clearing collider_2 gives one RPC and one sound for the entry, not two.
             collider_2 = false;
         }
@@ -40,8 +40,8 @@ public class Zone3_Trigger4_G : MonoBehaviour
         // This is reached only once collider_1 is false.
         if (collider_2 == true)
         {
-            this.PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
-            this.audiosource.Play();
+            PV.RPC("Z3_TRIGGER_3", RpcTarget.All);
+            audiosource.Play();
             collider_1 = false;
         }
 
@@ -51,7 +51,7 @@ public class Zone3_Trigger4_G : MonoBehaviour
     public void Z3_TRIGGER_3()
     {
 
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
         
         // Disabled on every client after the wall is set.
         gameObject.GetComponent<BoxCollider>().enabled = false;

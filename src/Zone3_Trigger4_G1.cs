@@ -25,8 +25,8 @@ public class Zone3_Trigger4_G1 : MonoBehaviour
     private bool collider_2 = true;
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
-        this.animator2.ResetTrigger("A_Wall_Down");
+        animator1.ResetTrigger("A_Wall_Up");
+        animator2.ResetTrigger("A_Wall_Down");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -38,15 +38,15 @@ public class Zone3_Trigger4_G1 : MonoBehaviour
         if (collider_1 == true)
         {
             // Z3_TRIGGER_4 must match the [PunRPC] method below.
-            this.PV.RPC("Z3_TRIGGER_4", RpcTarget.All);
-            this.audiosource.Play();
+            PV.RPC("Z3_TRIGGER_4", RpcTarget.All);
+            audiosource.Play();
             collider_2 = false;
         }
 
         if (collider_2 == true)
         {
-            this.PV.RPC("Z3_TRIGGER_4", RpcTarget.All);
-            this.audiosource.Play();
+            PV.RPC("Z3_TRIGGER_4", RpcTarget.All);
+            audiosource.Play();
             collider_1 = false;
         }
 
@@ -56,8 +56,8 @@ public class Zone3_Trigger4_G1 : MonoBehaviour
     public void Z3_TRIGGER_4()
     {
 
-        this.animator1.SetBool("A_Wall_Up", true);
-        this.animator2.SetBool("A_Wall_Down", true);
+        animator1.SetBool("A_Wall_Up", true);
+        animator2.SetBool("A_Wall_Down", true);
         // Disabling the trigger on every client stops repeated entries.
         gameObject.GetComponent<BoxCollider>().enabled = false;
 

@@ -18,7 +18,7 @@ public class Zone3_Trigger7_G : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -28,8 +28,8 @@ public class Zone3_Trigger7_G : MonoBehaviour
         if (PlayerController.IsLocalPlayer(other) && PlayerStats.RUBIN_Pre_opener_key >= 1)
         {
             // Resolved on this object's PhotonView, so it reaches this class's Z3_TRIGGER_5.
-            this.PV.RPC("Z3_TRIGGER_5", RpcTarget.All);
-            this.audiosource.Play();
+            PV.RPC("Z3_TRIGGER_5", RpcTarget.All);
+            audiosource.Play();
 
         }
     }
@@ -38,7 +38,7 @@ public class Zone3_Trigger7_G : MonoBehaviour
     public void Z3_TRIGGER_5()
     {
 
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
 
         gameObject.GetComponent<BoxCollider>().enabled = false;
         // This runs on every client and lowers each client's own count.

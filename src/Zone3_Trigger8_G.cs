@@ -26,8 +26,8 @@ public class Zone3_Trigger8_G : MonoBehaviour
     private bool collider_2 = true;
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
-        this.animator2.ResetTrigger("A_Wall_Down");
+        animator1.ResetTrigger("A_Wall_Up");
+        animator2.ResetTrigger("A_Wall_Down");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
@@ -39,8 +39,8 @@ public class Zone3_Trigger8_G : MonoBehaviour
         {
             if (collider_1 == true)
             {
-                this.PV.RPC("Z3_TRIGGER_8", RpcTarget.All);
-                this.audiosource.Play();
+                PV.RPC("Z3_TRIGGER_8", RpcTarget.All);
+                audiosource.Play();
                 // If this block runs, clearing collider_2 keeps the second block from sending
                 // again.
                 collider_2 = false;
@@ -48,8 +48,8 @@ public class Zone3_Trigger8_G : MonoBehaviour
 
             if (collider_2 == true)
             {
-                this.PV.RPC("Z3_TRIGGER_8", RpcTarget.All);
-                this.audiosource.Play();
+                PV.RPC("Z3_TRIGGER_8", RpcTarget.All);
+                audiosource.Play();
                 collider_1 = false;
             }
 
@@ -64,8 +64,8 @@ public class Zone3_Trigger8_G : MonoBehaviour
     public void Z3_TRIGGER_8()
     {
 
-        this.animator1.SetBool("A_Wall_Up", true);
-        this.animator2.SetBool("A_Wall_Down", true);
+        animator1.SetBool("A_Wall_Up", true);
+        animator2.SetBool("A_Wall_Down", true);
         // The trigger is disabled on every client after the animators are set.
         gameObject.GetComponent<BoxCollider>().enabled = false;
 

@@ -16,22 +16,22 @@ public class Zone3_Trigger9_G : MonoBehaviour
 
     private void Start()
     {
-        this.animator1.ResetTrigger("A_Wall_Up");
+        animator1.ResetTrigger("A_Wall_Up");
         gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 
     private void OnTriggerEnter(Collider other)
     {
         // Sent to All, including the sender.
-        this.PV.RPC("Z3_TRIGGER_9", RpcTarget.All);
+        PV.RPC("Z3_TRIGGER_9", RpcTarget.All);
         // The sound plays only on the entering client.
-        this.audiosource.Play();
+        audiosource.Play();
     }
 
     [PunRPC]
     public void Z3_TRIGGER_9()
     {
-        this.animator1.SetBool("A_Wall_Up", true);
+        animator1.SetBool("A_Wall_Up", true);
         // Once it is disabled everywhere, the zone fires once per load.
         gameObject.GetComponent<BoxCollider>().enabled = false;
     }
