@@ -47,10 +47,10 @@ public class PickupScript : MonoBehaviour
             {
                 // The static collider flag passes this test only for the object carrying that
                 // collider script; it is cleared once used for a pickup.
-                if (hit.transform.tag == "Pickable" || hit.transform.tag == "Pistol" || PIstolPIckupWithCollider.PickedUpByCollider == true && hit.transform.GetComponent<PIstolPIckupWithCollider>() != null)
+                if (hit.transform.tag == "Pickable" || hit.transform.tag == "Pistol" || PistolPickupWithCollider.PickedUpByCollider == true && hit.transform.GetComponent<PistolPickupWithCollider>() != null)
                     {
                         wp = hit.transform.gameObject;
-                        PIstolPIckupWithCollider.PickedUpByCollider = false;
+                        PistolPickupWithCollider.PickedUpByCollider = false;
                         // we have a pistol here, we can pick it up!
                         PV.RPC("Pistol_Pickup", RpcTarget.AllBuffered);
                         lightOn.SetActive(true);

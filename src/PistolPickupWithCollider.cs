@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PIstolPIckupWithCollider : MonoBehaviour
+public class PistolPickupWithCollider : MonoBehaviour
 {
     /// <summary>
     /// Static and never reset here; PickupScript.CheckGrab clears it once it has used it.

@@ -340,21 +340,21 @@ public class PickupTests : PlayerWorld
         Host.Frame();
         Assert.False(PickupScript.canShootWithPistol);
 
-        var trigger = New<PIstolPIckupWithCollider>();
+        var trigger = New<PistolPickupWithCollider>();
         Host.Enter(Add<BoxCollider>(trigger.gameObject), player.GetComponent<Collider>());
         Host.Frame();
         Assert.False(PickupScript.canShootWithPistol);
         Assert.Null(crate.transform.parent);
 
         Object.Destroy(crate);
-        Lying("Gun", null, 1.5f).AddComponent<PIstolPIckupWithCollider>();
+        Lying("Gun", null, 1.5f).AddComponent<PistolPickupWithCollider>();
         Host.Frame();
         Assert.True(PickupScript.canShootWithPistol);
         Assert.Equal("Gun PICKED", player.GetComponent<PickupScript>().Pickable_object.text);
         Assert.Null(far.transform.parent);
 
         var wall = Lying("Wall", null, 1.5f);
-        wall.AddComponent<PIstolPIckupWithCollider>();
+        wall.AddComponent<PistolPickupWithCollider>();
         Host.Frame();
         Assert.Null(wall.transform.parent);
     }
