@@ -77,7 +77,7 @@ public class diamond_door_key_opener : MonoBehaviour
         // The integer Range excludes its maximum, so this gives 0 or 1. doorOpenSounds needs at
         // least two clips.
         int random = UnityEngine.Random.Range(0, 2);
-        door_opening_audio.clip = doorOpenSounds[(int)random];
+        door_opening_audio.clip = doorOpenSounds[random];
         door_opening_audio.Play();
         // All three wall bools are set, so one script can drive up, down or 10y doors, whichever
         // parameter the controller uses.

@@ -77,7 +77,7 @@ public class emerald_door_key_opener : MonoBehaviour
         key_fade_away.SetBool("key_fade_away", true);
         // Range(0, 2) gives 0 or 1, so the list needs two clips.
         int random = UnityEngine.Random.Range(0, 2);
-        door_opening_audio.clip = doorOpenSounds[(int)random];
+        door_opening_audio.clip = doorOpenSounds[random];
         door_opening_audio.Play();
         // All three wall parameters are set, so whichever one the door controller uses will open
         // it.

@@ -75,7 +75,7 @@ public class rubin_door_key_opener_door_hider : MonoBehaviour
         key_fade_away.SetBool("key_fade_away", true);
         // The index is 0 or 1, so two clips are needed.
         int random = UnityEngine.Random.Range(0, 2);
-        door_opening_audio.clip = doorOpenSounds[(int)random];
+        door_opening_audio.clip = doorOpenSounds[random];
         door_opening_audio.Play();
         // Only A_Wall_Up is set here, so the door animator must use that parameter.
         door_opening_up_or_down.SetBool("A_Wall_Up", true);

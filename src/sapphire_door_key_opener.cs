@@ -76,7 +76,7 @@ public class sapphire_door_key_opener : MonoBehaviour
         key_fade_away.SetBool("key_fade_away", true);
         // Range(0, 2) gives 0 or 1, so two clips are required.
         int random = UnityEngine.Random.Range(0, 2);
-        door_opening_audio.clip = doorOpenSounds[(int)random];
+        door_opening_audio.clip = doorOpenSounds[random];
         door_opening_audio.Play();
         // All three wall bools are set so the door opens whichever parameter its animator uses.
         door_opening_up_or_down.SetBool("A_Wall_Up", true);

@@ -78,7 +78,7 @@ public class topaz_door_key_opener : MonoBehaviour
         key_fade_away.SetBool("key_fade_away", true);
         // The integer Range excludes 2, so the index is 0 or 1 and the list must hold two clips.
         int random = UnityEngine.Random.Range(0, 2);
-        door_opening_audio.clip = doorOpenSounds[(int)random];
+        door_opening_audio.clip = doorOpenSounds[random];
         door_opening_audio.Play();
         door_opening_up_or_down.SetBool("A_Wall_Up", true);
         door_opening_up_or_down.SetBool("A_Wall_Down", true);
