@@ -73,7 +73,7 @@ public class PickupScript : MonoBehaviour
 
         currentWeapon = wp;
         canShootWithPistol = true;
-        StartCoroutine(gf());
+        StartCoroutine(ShowPickedMessage());
         currentWeapon.transform.position = Pistol_equipPosition.position;
         currentWeapon.transform.position = Pistol_equipPosition.position;
         currentWeapon.transform.parent = Pistol_equipPosition;
@@ -86,7 +86,7 @@ public class PickupScript : MonoBehaviour
         wp.GetComponent<Animator>().enabled = false;
 
     }
-     IEnumerator gf()
+     IEnumerator ShowPickedMessage()
      {
          Pickable_object.text = currentWeapon.name + " PICKED";
         yield return new WaitForSeconds(3);
