@@ -56,7 +56,7 @@ public class ChangeSceneButton : MonoBehaviour
 
         animator.SetBool("Menu_Fade_out", true);
         animator.SetBool("Menu_Fade_in", false);
-        StartCoroutine(gc());
+        StartCoroutine(SwapPagesAfterAnimation());
 
 
 
@@ -65,7 +65,7 @@ public class ChangeSceneButton : MonoBehaviour
     }
 
 
-    IEnumerator gc()
+    IEnumerator SwapPagesAfterAnimation()
     {
 
         // Waits for the length of the state layer 0 is in when this starts, then swaps the pages.
